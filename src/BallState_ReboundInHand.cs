@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class BallState_ReboundInHand : AbstractBallState{
+	public static BallState_ReboundInHand instance;
+	private BallState_ReboundInHand() {
+	}
+	
+	public static BallState_ReboundInHand getInstance() {
+		if(instance == null) {
+			instance = new BallState_ReboundInHand();
+		}
+		return instance;
+	}
+	
+	public override void enter(Ball owner) {
+		base.enter(owner);
+		// Holds the ball only; no per-step behaviour is defined here.
+		owner.isInSomeOneHand = true;
+	}
+}

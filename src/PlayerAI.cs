@@ -1,0 +1,686 @@
+using UnityEngine;
+
+/// <summary>
+/// Per-player AI state for a steal attempt; the outcome is rolled once on entry, so a re-entry is a
+/// fresh roll.
+/// </summary>
+public class PlayerAIState_Defense_Steal : State<PlayerAI>
+{
+    public static PlayerAIState_Defense_Steal instance;
+    private PlayerAIState_Defense_Steal()
+    {
+
+    }
+    public static PlayerAIState_Defense_Steal getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_Defense_Steal();
+        return instance;
+    }
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+
+        // A computer defender gets +20 to its steal value while the handler is in the UpDownUp
+        // move.
+        int data_steal = owner.player.getData_Steal();
+        if (owner.player.paraPlayer.isInState(PlayerStateBehavior_UpDownUp.getInstance()) && owner.player.teamType == TeamType.COMPUTER)
+        {
+            data_steal += 20;
+        }
+        // The result must be stored before do_steal so the steal action can read it.
+        owner.player.steal_is_success = DSS.IsStealSuccess(owner.player, data_steal, false);
+        owner.player.do_steal();
+    }
+
+    public override void fixedUpdate(PlayerAI owner)
+    {
+        base.fixedUpdate(owner);
+
+        // Only computer players leave this state here; a user player stays until something else
+        // changes its AI state.
+        if (owner.player.teamType == TeamType.COMPUTER)
+        {
+            // If the steal action has already returned the player to normal defense, go back to
+            // guarding without a foul check.
+            if (owner.player.isInState(PlayerStateBehavior_Defense.getInstance()))
+            {
+                owner.do_defense_defense();
+                return;
+            }
+
+            // A failed steal is judged only once its animation ends, so the foul check happens
+            // then and not during the swing.
+            if (owner.player.steal_is_success == false && owner.player.IsPlayingAnimation() == false)
+            {
+                // The AI state is switched before the foul is called, so do_foul starts from a
+                // defender already back on defense.
+                owner.do_defense_defense();
+
+                if (DSS.IsStealFoul(owner.player.paraPlayer, owner.player))
+                {
+                    Instance<UIGame>.instance.show_event(owner.player.teamType == TeamType.USER, owner.player.number, "Illegal Defense");
+                    Instance<Court>.instance.do_foul(FoulType.STEAL, owner.player.teamType);
+                }
+            }
+        }
+    }
+}
+
+/// <summary>
+/// Entered when a steal has won the ball; it only starts the grab action.
+/// </summary>
+public class PlayerAIState_Defense_Steal_Grab : State<PlayerAI>
+{
+    public static PlayerAIState_Defense_Steal_Grab instance;
+    private PlayerAIState_Defense_Steal_Grab()
+    {
+
+    }
+    public static PlayerAIState_Defense_Steal_Grab getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_Defense_Steal_Grab();
+        return instance;
+    }
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+        owner.player.do_steal_grab();
+    }
+}
+
+/// <summary>
+/// Block attempt; when the block action ends in defense, the defender goes straight to chasing the
+/// rebound.
+/// </summary>
+public class PlayerAIState_Defense_Block : State<PlayerAI>
+{
+    public static PlayerAIState_Defense_Block instance;
+    private PlayerAIState_Defense_Block()
+    {
+
+    }
+    public static PlayerAIState_Defense_Block getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_Defense_Block();
+        return instance;
+    }
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+
+        owner.player.do_block();
+    }
+
+    public override void fixedUpdate(PlayerAI owner)
+    {
+        base.fixedUpdate(owner);
+
+        if (owner.player.isInState(PlayerStateBehavior_Defense.getInstance()))
+            owner.do_defense_grabrebound();
+    }
+}
+
+/// <summary>
+/// Defensive rebound: goes after a live ball that is nearer the basket-side ground point than the
+/// player is, otherwise waits facing that point.
+/// </summary>
+public class PlayerAIState_Defense_GrabRebound : State<PlayerAI>
+{
+    public static PlayerAIState_Defense_GrabRebound instance;
+
+    /// <summary>
+    /// Shared by every player, since this state is a singleton; each enter overwrites it, so it
+    /// holds whichever player entered last.
+    /// </summary>
+    Vector3 pos;
+
+    private PlayerAIState_Defense_GrabRebound()
+    { }
+    public static PlayerAIState_Defense_GrabRebound getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_Defense_GrabRebound();
+        return instance;
+    }
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+
+        // The point is the ground spot under the basket on the side this team attacks.
+        if (owner.player.getOffenseDirection() == OffenseDirection.RIGHT)
+            pos = Global.posBallIn_Right_Ground;
+        else
+            pos = Global.posBallIn_Left_Ground;
+
+        owner.defense_rebound_is_toBall = false;
+    }
+
+    public override void fixedUpdate(PlayerAI owner)
+    {
+        base.fixedUpdate(owner);
+
+        // A pause set below holds the player still for 0.5 s before any other check runs.
+        if (owner.time_Stop > 0)
+        {
+            owner.time_Stop -= Time.fixedDeltaTime;
+            return;
+        }
+
+        // Dribble_Stay means the player already has the ball, so the rebound is reported to the
+        // court.
+        if (owner.player.isInState(PlayerStateBehavior_Dribble_Stay.getInstance()))
+        {
+            Instance<Court>.instance.OnGrabedRebound(owner.player);
+        }
+        else if (owner.player.paraPlayer.IsOffense())
+        {
+            owner.do_defense_defense();
+            return;
+        }
+        else if (owner.player.isInState(PlayerStateBehavior_Rebound.getInstance())) { }
+        else if (Instance<Ball>.instance.isInState(BallState_Rebound.getInstance()) && Instance<Ball>.instance.isGetBall(owner.player.getPosition()))
+        {
+            // Above 2.5 the player must jump for it; below 1.8 it is taken straight from the
+            // ground. Between the two nothing happens, and the next tick checks again.
+            if (Instance<Ball>.instance.getPosition().y > 2.5f)
+            {
+                owner.player.do_rebound();
+            }
+            else if (Instance<Ball>.instance.getPosition().y < 1.8f)
+            {
+                Instance<Court>.instance.OnGrabedRebound(owner.player);
+                if (owner.player.teamType == TeamType.USER)
+                    Instance<Court>.instance.count_PauseData_User[7]++;
+                else
+                    Instance<Court>.instance.count_PauseData_Com[7]++;
+            }
+        }
+        else if (Vector3.SqrMagnitude(pos - MathHelper.setY(Instance<Ball>.instance.getPosition(), 0)) < Vector3.SqrMagnitude(pos - owner.player.getPosition()))
+        {
+            GameHelper.MoveTo(owner.player, MathHelper.setY(Instance<Ball>.instance.getPosition(), 0), owner.player.getMoveSpeed());
+            owner.player.do_run();
+        }
+        else if (Instance<Ball>.instance.isInState(BallState_Rebound.getInstance()))
+        {
+            GameHelper.MoveTo(owner.player, MathHelper.setY(Instance<Ball>.instance.getPosition(), 0), owner.player.getMoveSpeed());
+            owner.player.do_run();
+        }
+        else
+        {
+            // The flag makes the idle and the 0.5 s pause happen once per entry; enter clears it.
+            if (owner.defense_rebound_is_toBall == false)
+            {
+                owner.defense_rebound_is_toBall = true;
+                owner.player.do_idle();
+                owner.time_Stop = 0.5f;
+            }
+            owner.player.LookAt(pos);
+        }
+    }
+}
+
+public class PlayerAIState_Idle : State<PlayerAI>
+{
+    public static PlayerAIState_Idle instance;
+    private PlayerAIState_Idle()
+    {
+
+    }
+    public static PlayerAIState_Idle getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_Idle();
+        return instance;
+    }
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+
+        owner.player.do_idle();
+    }
+}
+
+/// <summary>
+/// Jump ball; after the jump animation, and only if the ball has not been tipped, players chase the
+/// ball, or idle during the tutorial.
+/// </summary>
+public class PlayerAIState_JumpBall : State<PlayerAI>
+{
+    public static PlayerAIState_JumpBall instance;
+    private PlayerAIState_JumpBall()
+    {
+
+    }
+    public static PlayerAIState_JumpBall getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_JumpBall();
+        return instance;
+    }
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+        owner.player.do_jumpball();
+    }
+
+    public override void fixedUpdate(PlayerAI owner)
+    {
+        base.fixedUpdate(owner);
+
+        if (owner.player.IsPlayingAnimation() == false && Instance<Ball>.instance.isJumpBalled == false)
+        {
+            if (GameData.IsFinishTutorial == false && TutorialController.preTutorialType != TutorialType.Game_RealGame)
+                owner.do_idle();
+            else
+                owner.do_chase_ball();
+        }
+    }
+}
+
+/// <summary>
+/// Fall recovery: waits until the tumble action is back to idle, then returns to defense or
+/// offense.
+/// </summary>
+public class PlayerAIState_Tumble : State<PlayerAI>
+{
+    public static PlayerAIState_Tumble instance;
+    private PlayerAIState_Tumble()
+    {
+
+    }
+    public static PlayerAIState_Tumble getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_Tumble();
+        return instance;
+    }
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+
+        owner.player.do_tumble();
+    }
+
+    public override void fixedUpdate(PlayerAI owner)
+    {
+        base.fixedUpdate(owner);
+
+        if (owner.player.isInState(PlayerStateBehavior_Idle.getInstance()))
+        {
+            if (!owner.player.IsOffense())
+                owner.do_defense_defense();
+            else if (owner.player.IsOffense())
+                owner.do_offense_findpos();
+        }
+    }
+}
+
+/// <summary>
+/// Inbounds ball carrier: picks up a loose ball, then dribbles to bassline_targetPos and throws in
+/// after 1 s.
+/// </summary>
+public class PlayerAIState_BaseLine : State<PlayerAI>
+{
+    public static PlayerAIState_BaseLine instance;
+    private PlayerAIState_BaseLine()
+    {
+
+    }
+    public static PlayerAIState_BaseLine getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_BaseLine();
+        return instance;
+    }
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+        owner.player.dribblerun_is_charging = false;
+    }
+
+    public override void fixedUpdate(PlayerAI owner)
+    {
+        base.fixedUpdate(owner);
+
+        if (Instance<Ball>.instance.isInState(BallState_Idle.getInstance()) || Instance<Ball>.instance.isInState(BallState_Rebound.getInstance()))
+        {
+            GameHelper.MoveTo(owner.player, MathHelper.setY(Instance<Ball>.instance.getPosition(), 0), owner.player.getMoveSpeed());
+            owner.player.do_run();
+            // Squared distance on the ground plane; 1.2 is about 1.1 units.
+            if (MathHelper.getSqrDistance_vec2(owner.player.getPosition(), MathHelper.setY(Instance<Ball>.instance.getPosition(), 0)) < 1.2f)
+            {
+                owner.player.do_dribble_run();
+            }
+        }
+        else if (Instance<Ball>.instance.isInState(BallState_Dribble_Run.getInstance()))
+        {
+            // Within 2 units (squared 4) the last step is taken with the fourth MoveTo argument
+            // false, and the player keeps turning to the nearest teammate.
+            if (MathHelper.getSqrDistance(owner.player.getPosition(), owner.player.bassline_targetPos) < 4)
+            {
+                if (GameHelper.MoveTo(owner.player, owner.player.bassline_targetPos, owner.player.getMoveSpeed(), false))
+                {
+                    // IsInvoking stops a second delayed throw from being queued while the first is
+                    // pending.
+                    if (owner.player.IsInvoking("do_baseline") == false)
+                    {
+                        owner.player.do_dribble_stay();
+                        owner.player.LookAtSmooth(owner.player.team.getPlayer_ClosestTeammate(owner.player).getPosition());
+                        owner.player.Invoke("do_baseline", 1);
+                    }
+                }
+                owner.player.LookAtSmooth(owner.player.team.getPlayer_ClosestTeammate(owner.player).getPosition());
+            }
+            else
+            {
+                if (GameHelper.MoveTo(owner.player, owner.player.bassline_targetPos, owner.player.getMoveSpeed()))
+                {
+                    if (owner.player.IsInvoking("do_baseline") == false)
+                    {
+                        owner.player.do_dribble_stay();
+                        owner.player.LookAtSmooth(owner.player.team.getPlayer_ClosestTeammate(owner.player).getPosition());
+                        owner.player.Invoke("do_baseline", 1);
+                    }
+                }
+            }
+        }
+    }
+}
+
+/// <summary>
+/// Inbounds receiver: walks to acceptbasslineball_targetPos and waits facing the ball.
+/// </summary>
+public class PlayerAIState_AcceptBaseLineBall : State<PlayerAI>
+{
+    public static PlayerAIState_AcceptBaseLineBall instance;
+    private PlayerAIState_AcceptBaseLineBall()
+    {
+
+    }
+    public static PlayerAIState_AcceptBaseLineBall getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_AcceptBaseLineBall();
+        return instance;
+    }
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+
+        // During the tutorial a computer receiver keeps drawing a new spot until it is at least
+        // about 1.4 units (squared 2) from the ball holder. The loop only ends when
+        // getAccetpBaseLineBallPos gives such a spot.
+        if (GameData.IsFinishTutorial == false && owner.player.teamType == TeamType.COMPUTER && TutorialController.preTutorialType != TutorialType.Game_RealGame)
+            while (MathHelper.getSqrDistance(owner.player.acceptbasslineball_targetPos, owner.player.getParaTeam().getPlayer_ControlBall().getPosition()) < 2)
+                owner.player.acceptbasslineball_targetPos = owner.player.team.getAccetpBaseLineBallPos(Global.posBaseLineRight);
+    }
+
+    public override void fixedUpdate(PlayerAI owner)
+    {
+        base.fixedUpdate(owner);
+
+        // While catching, the catch action controls movement.
+        if (owner.player.isInState(PlayerStateBehavior_CatchBall.getInstance())) { }
+        else if (MathHelper.getSqrDistance(owner.player.getPosition(), owner.player.acceptbasslineball_targetPos) < 4)
+        {
+            if (GameHelper.MoveTo(owner.player, owner.player.acceptbasslineball_targetPos, owner.player.getMoveSpeed(), false))
+            {
+                owner.player.do_idle();
+                owner.player.LookAtSmooth(MathHelper.setOffestY(Instance<Ball>.instance.getPosition(), 0));
+            }
+            else
+            {
+                owner.player.do_run();
+            }
+
+            owner.player.LookAtSmooth(MathHelper.setOffestY(Instance<Ball>.instance.getPosition(), 0));
+        }
+        else
+        {
+            if (GameHelper.MoveTo(owner.player, owner.player.acceptbasslineball_targetPos, owner.player.getMoveSpeed()))
+            {
+                owner.player.do_idle();
+                owner.player.LookAtSmooth(MathHelper.setOffestY(Instance<Ball>.instance.getPosition(), 0));
+            }
+            else owner.player.do_run();
+        }
+    }
+}
+
+/// <summary>
+/// After the inbound: teammates stay 3 to 5 units behind the ball carrier along z until the team
+/// crosses half court, then switch to finding offense spots.
+/// </summary>
+public class PlayerAIState_AfterBaseLine : State<PlayerAI>
+{
+    public static PlayerAIState_AfterBaseLine instance;
+    private PlayerAIState_AfterBaseLine()
+    {
+
+    }
+    public static PlayerAIState_AfterBaseLine getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_AfterBaseLine();
+        return instance;
+    }
+
+
+    /// <summary>
+    /// Shared by all players through the singleton and overwritten by each getTargetPos call.
+    /// </summary>
+    Vector3 targetPos;
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+
+        getTargetPos(owner);
+
+        if (owner.player.IsTeamCrossHalfCourt())
+        {
+            owner.do_offense_findpos();
+        }
+
+    }
+
+    public override void fixedUpdate(PlayerAI owner)
+    {
+        base.fixedUpdate(owner);
+
+        if (owner.player.IsTeamCrossHalfCourt() == false)
+        {
+            if (MathHelper.getSqrDistance(owner.player.getPosition(), targetPos) < 4)
+            {
+                if (GameHelper.MoveTo(owner.player, targetPos, owner.player.getMoveSpeed(), false))
+                {
+                    // A lane gap along z under 1 or over 5 from the target player draws a new spot
+                    // instead of settling.
+                    if (Mathf.Abs(owner.player.getPosition().z - (getTargetPlayer(owner).getPosition().z)) < 1 || Mathf.Abs(owner.player.getPosition().z - (getTargetPlayer(owner).getPosition().z)) > 5)
+                    {
+                        getTargetPos(owner);
+                    }
+                    else
+                    {
+                        owner.player.do_idle();
+                        owner.player.LookAtSmooth(getTargetPlayer(owner).getPosition());
+                    }
+                }
+                else
+                {
+                    owner.player.do_run();
+                }
+
+                owner.player.LookAtSmooth(getTargetPlayer(owner).getPosition());
+            }
+            else
+            {
+                if (GameHelper.MoveTo(owner.player, targetPos, owner.player.getMoveSpeed()))
+                {
+                    if (Mathf.Abs(owner.player.getPosition().z - (getTargetPlayer(owner).getPosition().z)) < 1 || Mathf.Abs(owner.player.getPosition().z - (getTargetPlayer(owner).getPosition().z)) > 5)
+                    {
+                        getTargetPos(owner);
+                    }
+                    else
+                    {
+                        owner.player.do_idle();
+                        owner.player.LookAt(getTargetPlayer(owner).getPosition());
+                    }
+                }
+                else
+                {
+                    owner.player.do_run();
+                }
+            }
+        }
+        else
+        {
+            owner.do_offense_findpos();
+        }
+    }
+
+    /// <summary>
+    /// x is random across the court width (rectCourt.height is used as that width); z is 3 to 5
+    /// behind the target, so with the target at z = 10 and attacking right, z falls between 5 and
+    /// 7. The int Range gives 3 or 4 only.
+    /// </summary>
+    void getTargetPos(PlayerAI owner)
+    {
+        if (owner.player.getOffenseDirection() == OffenseDirection.RIGHT)
+            targetPos = new Vector3(Random.Range(-Global.rectCourt.height * 0.5f, Global.rectCourt.height * 0.5f), 0, getTargetPlayer(owner).getPosition().z - Random.Range(3, 5));
+        else
+            targetPos = new Vector3(Random.Range(-Global.rectCourt.height * 0.5f, Global.rectCourt.height * 0.5f), 0, getTargetPlayer(owner).getPosition().z + Random.Range(3, 5));
+    }
+
+    /// <summary>
+    /// A computer team with nobody holding the ball follows its point guard instead.
+    /// </summary>
+    Player getTargetPlayer(PlayerAI owner)
+    {
+        if (owner.player.teamType == TeamType.COMPUTER)
+        {
+            if (owner.player.team.IsAnyOneControlBall() == false)
+                return owner.player.team.playerPG;
+            else
+                return owner.player.team.getPlayer_ControlBall();
+        }
+        else
+        {
+            return owner.player.team.getPlayer_ControlBall();
+        }
+    }
+}
+
+/// <summary>
+/// Loose-ball chase, like the rebound state but with no waiting spot and no lower height limit.
+/// </summary>
+public class PlayerAIState_ChaseBall : State<PlayerAI>
+{
+    public static PlayerAIState_ChaseBall instance;
+    private PlayerAIState_ChaseBall()
+    {
+    }
+    public static PlayerAIState_ChaseBall getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_ChaseBall();
+        return instance;
+    }
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+        owner.player.do_run();
+    }
+
+    public override void fixedUpdate(PlayerAI owner)
+    {
+        base.fixedUpdate(owner);
+
+        if (owner.player.isInState(PlayerStateBehavior_Dribble_Stay.getInstance()))
+        {
+            Instance<Court>.instance.OnGrabedRebound(owner.player);
+        }
+        else if (owner.player.paraPlayer.IsOffense())
+        {
+            owner.do_defense_defense();
+            return;
+        }
+        else if (owner.player.isInState(PlayerStateBehavior_Rebound.getInstance())) { }
+        else if (Instance<Ball>.instance.isInState(BallState_Rebound.getInstance()) && Instance<Ball>.instance.isGetBall(owner.player.getPosition()))
+        {
+            if (Instance<Ball>.instance.getPosition().y > 2.5f)
+            {
+                owner.player.do_rebound();
+            }
+            else
+            {
+                Instance<Court>.instance.OnGrabedRebound(owner.player);
+            }
+        }
+        else
+        {
+            GameHelper.MoveTo(owner.player, MathHelper.setY(Instance<Ball>.instance.getPosition(), 0), owner.player.getMoveSpeed());
+            owner.player.do_run();
+        }
+    }
+}
+
+/// <summary>
+/// Quarter end: each player walks to a set spot chosen by offense side and playerType, then idles.
+/// </summary>
+public class PlayerAIState_QuarterEnd : State<PlayerAI>
+{
+    public static PlayerAIState_QuarterEnd instance;
+    private PlayerAIState_QuarterEnd()
+    {
+
+    }
+    public static PlayerAIState_QuarterEnd getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_QuarterEnd();
+        return instance;
+    }
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+        // bassline_targetPos is reused here as the walk target.
+        owner.player.bassline_targetPos = owner.player.getOffenseDirection() == OffenseDirection.RIGHT ? Global.posQuarterEnd_Right[(int)owner.player.playerType] : Global.posQuarterEnd_Left[(int)owner.player.playerType];
+
+        owner.player.do_walk();
+    }
+
+    public override void fixedUpdate(PlayerAI owner)
+    {
+        base.fixedUpdate(owner);
+        if (GameHelper.MoveTo(owner.player, owner.player.bassline_targetPos, Global.NormalWalkSpeed_Player))
+        {
+            // The idle check stops the idle animation from restarting every tick once the player
+            // has arrived.
+            if (owner.player.isInState(PlayerStateBehavior_Idle.getInstance()) == false)
+            {
+                owner.player.LookAt(owner.player.getOffenseDirection() == OffenseDirection.RIGHT ? Global.posQuarterEndLook_Right : Global.posQuarterEndLook_Left);
+                owner.player.do_idle();
+                owner.player.playAnimation(AnimationName.player_idle_hand, 1, .8f);
+            }
+        }
+        else
+        {
+            owner.player.do_walk();
+        }
+    }
+}
