@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using MyAssemble;
 
 /// <summary>
 /// Singleton ball driven by a state machine; the public flags carry shot, pass, steal and scoring

@@ -1,6 +1,94 @@
 using UnityEngine;
 
 /// <summary>
+/// A player's AI: a second state machine (the PlayerAIState_* below) that drives the player's
+/// actions. Player creates it and runs it each fixed step after its own state.
+/// </summary>
+public class PlayerAI
+{
+    public Player player;
+    public StateMachine<PlayerAI> stateMachine;
+    /// <summary>
+    /// A pause the states count down before acting (a dribble move that beat this defender sets
+    /// it).
+    /// </summary>
+    public float time_Stop;
+    public bool defense_rebound_is_toBall;
+    /// <summary>
+    /// Where the offense states are taking the player.
+    /// </summary>
+    public Vector3 targetPos;
+
+    public PlayerAI(Player _player)
+    {
+        player = _player;
+        stateMachine = new StateMachine<PlayerAI>(this);
+    }
+
+    public bool isInState(State<PlayerAI> state)
+    {
+        return stateMachine.isInState(state);
+    }
+
+    public void changeState(State<PlayerAI> state)
+    {
+        if (!isInState(state))
+        {
+            stateMachine.changeState(state);
+        }
+    }
+
+    /// <summary>
+    /// An action clip (shot, pass, catch, steal...) is still playing: the AI waits for it.
+    /// </summary>
+    public bool isBusy()
+    {
+        return player.IsPlayingAnimation() && !player.isInState(PlayerStateBehavior_Idle.getInstance()) && !player.isInState(PlayerStateBehavior_Run.getInstance())
+            && !player.isInState(PlayerStateBehavior_Walk.getInstance()) && !player.isInState(PlayerStateBehavior_Defense.getInstance())
+            && !player.isInState(PlayerStateBehavior_Dribble_Stay.getInstance()) && !player.isInState(PlayerStateBehavior_Dribble_Run.getInstance());
+    }
+
+    /// <summary>
+    /// The team's nearest player goes after a loose ball in play.
+    /// </summary>
+    public bool isToChaseBall()
+    {
+        if (Instance<Ball>.instance.isInState(BallState_Rebound.getInstance()) && Instance<Court>.instance.isInState(CourtStatePlaying.getInstance())
+            && player.team.getPlayer_ClosestToTarget(Instance<Ball>.instance.getPosition()) == player)
+        {
+            do_chase_ball();
+            return true;
+        }
+        return false;
+    }
+
+    public void do_idle() { changeState(PlayerAIState_Idle.getInstance()); }
+    public void do_jumpball() { changeState(PlayerAIState_JumpBall.getInstance()); }
+    public void do_chase_ball() { changeState(PlayerAIState_ChaseBall.getInstance()); }
+    public void do_tumble() { changeState(PlayerAIState_Tumble.getInstance()); }
+    public void do_quarterend() { changeState(PlayerAIState_QuarterEnd.getInstance()); }
+    public void do_baseline() { changeState(PlayerAIState_BaseLine.getInstance()); }
+    /// <summary>
+    /// The inbound's receiver is the controlled player, whom the others trail up the court.
+    /// </summary>
+    public void do_acceptbaselineball()
+    {
+        player.team.player_control = player;
+        changeState(PlayerAIState_AcceptBaseLineBall.getInstance());
+    }
+    public void do_baseline_after() { changeState(PlayerAIState_AfterBaseLine.getInstance()); }
+    public void do_offense_findpos() { changeState(PlayerAIState_Offense_FindPos.getInstance()); }
+    public void do_offense_catch() { changeState(PlayerAIState_Offense_Catch.getInstance()); }
+    public void do_offense_dribble() { changeState(PlayerAIState_Offense_Dribble.getInstance()); }
+    public void do_defense_defense() { changeState(PlayerAIState_Defense_Defense.getInstance()); }
+    public void do_defense_helpdefense() { changeState(PlayerAIState_Defense_HelpDefense.getInstance()); }
+    public void do_defense_grabrebound() { changeState(PlayerAIState_Defense_GrabRebound.getInstance()); }
+    public void do_defense_steal() { changeState(PlayerAIState_Defense_Steal.getInstance()); }
+    public void do_defense_steal_grab() { changeState(PlayerAIState_Defense_Steal_Grab.getInstance()); }
+    public void do_defense_block() { changeState(PlayerAIState_Defense_Block.getInstance()); }
+}
+
+/// <summary>
 /// Per-player AI state for a steal attempt; the outcome is rolled once on entry, so a re-entry is a
 /// fresh roll.
 /// </summary>
@@ -681,6 +769,333 @@ public class PlayerAIState_QuarterEnd : State<PlayerAI>
         else
         {
             owner.player.do_walk();
+        }
+    }
+}
+
+/// <summary>
+/// Offense without the ball: runs to a spot in front of the basket the team attacks, waits there 1
+/// to 3 s facing the ball, then picks another. A player who ends up with the ball starts dribbling.
+/// </summary>
+public class PlayerAIState_Offense_FindPos : State<PlayerAI>
+{
+    public static PlayerAIState_Offense_FindPos instance;
+    private PlayerAIState_Offense_FindPos()
+    {
+
+    }
+    public static PlayerAIState_Offense_FindPos getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_Offense_FindPos();
+        return instance;
+    }
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+        getTargetPos(owner);
+    }
+
+    public override void fixedUpdate(PlayerAI owner)
+    {
+        base.fixedUpdate(owner);
+
+        if (owner.player.isBallInHand())
+        {
+            owner.do_offense_dribble();
+        }
+        else if (owner.isBusy() || owner.player.isInState(PlayerStateBehavior_CatchBall.getInstance()) || owner.isToChaseBall()) { }
+        else if (owner.time_Stop > 0)
+        {
+            owner.time_Stop -= Time.fixedDeltaTime;
+            owner.player.LookAtSmooth(Instance<Ball>.instance.getPosition());
+        }
+        else if (GameHelper.MoveTo(owner.player, owner.targetPos, owner.player.getMoveSpeed()))
+        {
+            owner.player.do_idle();
+            owner.time_Stop = Random.Range(1f, 3f);
+            getTargetPos(owner);
+        }
+        else
+        {
+            owner.player.do_run();
+        }
+    }
+
+    /// <summary>
+    /// 2 to 7 units from the ground under the basket, within 75 degrees either side of the line
+    /// to half court.
+    /// </summary>
+    void getTargetPos(PlayerAI owner)
+    {
+        Vector3 basket = owner.player.getOffenseDirection() == OffenseDirection.LEFT ? Global.posBallIn_Left_Ground : Global.posBallIn_Right_Ground;
+        float angle = Random.Range(-1.3f, 1.3f);
+        float distance = Random.Range(2f, 7f);
+        owner.targetPos = basket + new Vector3(Mathf.Sin(angle) * distance, 0, -Mathf.Sign(basket.z) * Mathf.Cos(angle) * distance);
+    }
+}
+
+/// <summary>
+/// A computer player a pass is coming to; the catch action does the rest and hands over to the
+/// dribble state.
+/// </summary>
+public class PlayerAIState_Offense_Catch : State<PlayerAI>
+{
+    public static PlayerAIState_Offense_Catch instance;
+    private PlayerAIState_Offense_Catch()
+    {
+
+    }
+    public static PlayerAIState_Offense_Catch getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_Offense_Catch();
+        return instance;
+    }
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+        owner.player.team.player_control = owner.player;
+    }
+}
+
+/// <summary>
+/// The ball carrier: drives at the basket and, once a second past half court, chooses to shoot
+/// (open and in range), pass, or beat his man with a dribble move. An open layup or dunk, or a
+/// shot clock under 2 s, is shot at once. The user's carrier is left to the user unless the team
+/// is all AI; without the ball the player goes back to offense or to the rebound.
+/// </summary>
+public class PlayerAIState_Offense_Dribble : State<PlayerAI>
+{
+    public static PlayerAIState_Offense_Dribble instance;
+    private PlayerAIState_Offense_Dribble()
+    {
+
+    }
+    public static PlayerAIState_Offense_Dribble getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_Offense_Dribble();
+        return instance;
+    }
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+        owner.player.team.player_control = owner.player;
+        getTargetPos(owner);
+        // A catch in progress goes to the dribble by itself.
+        if (!owner.player.isInState(PlayerStateBehavior_CatchBall.getInstance()))
+            owner.player.do_dribble_stay();
+    }
+
+    public override void fixedUpdate(PlayerAI owner)
+    {
+        base.fixedUpdate(owner);
+        Player player = owner.player;
+
+        if (owner.time_Stop > 0)
+        {
+            owner.time_Stop -= Time.fixedDeltaTime;
+            return;
+        }
+        if (player.isBallInHand() == false)
+        {
+            if (owner.isBusy() == false && player.isInState(PlayerStateBehavior_CatchBall.getInstance()) == false)
+            {
+                if (player.IsOffense())
+                    owner.do_offense_findpos();
+                else
+                    owner.do_defense_grabrebound();
+            }
+            return;
+        }
+        if (player.isInState(PlayerStateBehavior_Dribble_Stay.getInstance()) == false && player.isInState(PlayerStateBehavior_Dribble_Run.getInstance()) == false)
+        {
+            if (player.IsPlayingAnimation() == false)
+                player.do_dribble_stay();
+            return;
+        }
+        if ((player.teamType == TeamType.USER && Instance<Court>.instance.teamUser.isAllAI == false) || Instance<Court>.instance.isInState(CourtStatePlaying.getInstance()) == false)
+            return;
+
+        player.dribblerun_is_charging = player.paraPlayer.isInState(PlayerStateBehavior_Defense_Back.getInstance());
+        if (player.team.time_offense < 2 || (DSS.IsCanDunk(player) || DSS.IsCanLayUp(player)) && player.IsBeingDefense() == false)
+        {
+            player.do_shoot();
+            return;
+        }
+        if (owner.stateMachine.timeInState > 1)
+        {
+            owner.stateMachine.timeInState = 0;
+            if (player.IsTeamCrossHalfCourt())
+            {
+                if (MathHelper.getSqrDistance_vec2(player.getPosition(), player.getOffenseBasketPos()) < 56 && MathHelper.isInPercent(player.IsBeingDefense() ? 20 : 50))
+                {
+                    player.do_shoot();
+                    return;
+                }
+                if (MathHelper.isInPercent(30))
+                {
+                    player.do_pass();
+                    return;
+                }
+                if (player.IsBeingDefense() && MathHelper.isInPercent(30))
+                {
+                    player.do_updownup();
+                    return;
+                }
+            }
+            getTargetPos(owner);
+        }
+        if (GameHelper.MoveTo(player, owner.targetPos, player.getMoveSpeed()))
+            player.do_dribble_stay();
+        else
+            player.do_dribble_run();
+    }
+
+    /// <summary>
+    /// 1 to 4 units in front of the basket, up to 3 either side.
+    /// </summary>
+    void getTargetPos(PlayerAI owner)
+    {
+        Vector3 basket = owner.player.getOffenseDirection() == OffenseDirection.LEFT ? Global.posBallIn_Left_Ground : Global.posBallIn_Right_Ground;
+        owner.targetPos = basket + new Vector3(Random.Range(-3f, 3f), 0, -Mathf.Sign(basket.z) * Random.Range(1f, 4f));
+    }
+}
+
+/// <summary>
+/// Guarding the matched opponent: 2 units goal-side of him, 1.2 when he has the ball. In play a
+/// computer defender reaches for the ball of a close carrier now and then, a defender cuts out a
+/// pass to his man when the pass roll (Ball.isWillStealGrab) allows, and one set in a driver's
+/// path takes the charge.
+/// </summary>
+public class PlayerAIState_Defense_Defense : State<PlayerAI>
+{
+    public static PlayerAIState_Defense_Defense instance;
+    private PlayerAIState_Defense_Defense()
+    {
+
+    }
+    public static PlayerAIState_Defense_Defense getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_Defense_Defense();
+        return instance;
+    }
+
+    public override void enter(PlayerAI owner)
+    {
+        base.enter(owner);
+        if (owner.isBusy() == false)
+            owner.player.do_defense();
+    }
+
+    public override void fixedUpdate(PlayerAI owner)
+    {
+        base.fixedUpdate(owner);
+        Player player = owner.player;
+        Player man = player.paraPlayer;
+        Ball ball = Instance<Ball>.instance;
+
+        if (owner.time_Stop > 0)
+        {
+            owner.time_Stop -= Time.fixedDeltaTime;
+            return;
+        }
+        if (owner.isBusy() || owner.isToChaseBall())
+            return;
+
+        if (Instance<Court>.instance.isInState(CourtStatePlaying.getInstance()))
+        {
+            if (ball.isInState(BallState_Pass.getInstance()) && ball.pass_player_catch_ball == man && ball.isWillStealGrab && ball.isStealGrab == false
+                && MathHelper.getSqrDistance_vec2(ball.getPosition(), player.getPosition()) < 4)
+            {
+                // The ball now flies to the defender and is not counted as a completed pass.
+                ball.isStealGrab = true;
+                ball.isCatchedPass = true;
+                ball.pass_player_catch_ball = player;
+                owner.do_defense_steal_grab();
+                return;
+            }
+            if (man.isBallInHand() && MathHelper.getSqrDistance_vec2(man.getPosition(), player.getPosition()) < 2)
+            {
+                if (player.teamType == TeamType.COMPUTER && Random.Range(0, 150) == 0)
+                {
+                    owner.do_defense_steal();
+                    return;
+                }
+                if (man.isInState(PlayerStateBehavior_Dribble_Run.getInstance()) && MathHelper.getSqrDistance_vec2(man.getPosition(), player.getPosition()) < 1)
+                {
+                    player.do_defense_back();
+                    owner.time_Stop = 1.5f;
+                    return;
+                }
+            }
+        }
+
+        Vector3 basket = man.getOffenseDirection() == OffenseDirection.LEFT ? Global.posBallIn_Left_Ground : Global.posBallIn_Right_Ground;
+        Vector3 target = man.getPosition() + MathHelper.setY(basket - man.getPosition(), 0).normalized * (man.isBallInHand() ? 1.2f : 2f);
+        if (MathHelper.getSqrDistance_vec2(player.getPosition(), target) > 9)
+        {
+            GameHelper.MoveTo(player, target, player.getMoveSpeed());
+            player.do_run();
+        }
+        else
+        {
+            GameHelper.MoveTo(player, target, player.getMoveSpeed(), false);
+            player.do_defense();
+        }
+    }
+}
+
+/// <summary>
+/// Help defense: steps in goal-side of the other team's unguarded carrier, for up to 3 s or until
+/// nobody carries the ball, then back to the own man.
+/// </summary>
+public class PlayerAIState_Defense_HelpDefense : State<PlayerAI>
+{
+    public static PlayerAIState_Defense_HelpDefense instance;
+    private PlayerAIState_Defense_HelpDefense()
+    {
+
+    }
+    public static PlayerAIState_Defense_HelpDefense getInstance()
+    {
+        if (instance == null)
+            instance = new PlayerAIState_Defense_HelpDefense();
+        return instance;
+    }
+
+    public override void fixedUpdate(PlayerAI owner)
+    {
+        base.fixedUpdate(owner);
+        Player player = owner.player;
+
+        if (owner.time_Stop > 0)
+        {
+            owner.time_Stop -= Time.fixedDeltaTime;
+            return;
+        }
+        if (owner.isBusy())
+            return;
+        if (player.getParaTeam().IsAnyOneControlBall() == false || owner.stateMachine.timeInState > 3)
+        {
+            owner.do_defense_defense();
+            return;
+        }
+
+        Player carrier = player.getParaTeam().getPlayer_ControlBall();
+        Vector3 basket = carrier.getOffenseDirection() == OffenseDirection.LEFT ? Global.posBallIn_Left_Ground : Global.posBallIn_Right_Ground;
+        if (GameHelper.MoveTo(player, carrier.getPosition() + MathHelper.setY(basket - carrier.getPosition(), 0).normalized * 1.2f, player.getMoveSpeed()))
+        {
+            player.do_defense();
+        }
+        else
+        {
+            player.do_run();
         }
     }
 }

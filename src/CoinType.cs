@@ -1,0 +1,6 @@
+public enum CoinType
+{
+    COIN,
+    GEM,
+    HEART
+}

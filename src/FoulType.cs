@@ -1,0 +1,8 @@
+public enum FoulType
+{
+    OUTSIDE,
+    BACKCOURT,
+    CHARGING,
+    BLOCK,
+    STEAL
+}

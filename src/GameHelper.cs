@@ -1,0 +1,265 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// Shared game rules the screens and the match call: movement, court areas, team data,
+/// card packages, leagues and unlocks.
+/// </summary>
+public static class GameHelper
+{
+    public static List<int> indexHaveTeam_East = new List<int>();
+    public static List<int> indexHaveTeam_West = new List<int>();
+    public static int[] quickplay_para_level;
+
+    /// <summary>
+    /// Moves obj one frame towards target at speed; true once it is there.
+    /// </summary>
+    public static bool MoveTo(Component obj, Vector3 target, float speed, bool isLookAt = true)
+    {
+        Transform trans = obj.transform;
+        Vector3 offset = target - trans.position;
+        float step = speed * Time.deltaTime;
+        if (isLookAt && (offset.x != 0 || offset.z != 0))
+        {
+            trans.LookAt(new Vector3(target.x, trans.position.y, target.z));
+        }
+        if (offset.magnitude <= step)
+        {
+            trans.position = target;
+            return true;
+        }
+        trans.position += offset.normalized * step;
+        return false;
+    }
+
+    public static bool IsOutside(Vector3 pos)
+    {
+        return Mathf.Abs(pos.x) > 8.3f || Mathf.Abs(pos.z) > 14.5f;
+    }
+
+    public static bool IsInThreePointArea(Vector3 pos, bool isLeft)
+    {
+        return Vector3.Distance(MathHelper.setY(pos, 0), isLeft ? Global.posBallIn_Left_Ground : Global.posBallIn_Right_Ground) > 6.75f;
+    }
+
+    public static void StandardBallPos(ref Vector3 pos)
+    {
+        // The floor and walls a little outside the court hold the ball.
+        pos.x = Mathf.Clamp(pos.x, -10f, 10f);
+        pos.y = Mathf.Max(pos.y, 0.12f);
+        pos.z = Mathf.Clamp(pos.z, -16f, 16f);
+        // The backboard, and the rim for a shot that misses, send the ball back towards the court; it
+        // slows down on the floor.
+        Ball ball = Instance<Ball>.instance;
+        Vector3 v = ball.rigidbody.velocity;
+        float z = Mathf.Abs(pos.z);
+        if (v.z * pos.z > 0 && Mathf.Abs(pos.x) < 0.9f && pos.y > 2.7f && pos.y < 4.2f
+            && (z > 12.95f && z < 13.3f || !ball.isWillScore && z > 12.6f && z <= 12.95f && pos.y < 3.3f))
+        {
+            v = new Vector3(v.x + Random.Range(-1f, 1f), v.y, -v.z * 0.6f);
+        }
+        if (pos.y <= 0.13f)
+        {
+            v = new Vector3(v.x * 0.95f, v.y, v.z * 0.95f);
+        }
+        ball.rigidbody.velocity = v;
+    }
+
+    public static int[] getData(string rate, int level, int indexInTeamData)
+    {
+        int[] data = new int[8];
+        for (int i = 0; i < 8; i++)
+        {
+            data[i] = Mathf.Min(99, 80 - 10 * "SABCD".IndexOf(rate[0]) + (indexInTeamData * 7 + i * 3) % 9 - 4 + (level - 1) * 2);
+        }
+        return data;
+    }
+
+    public static int[] getIncreaseData(string rate, int level, int indexInTeamData)
+    {
+        int[] now = getData(rate, level, indexInTeamData);
+        int[] before = getData(rate, level - 1, indexInTeamData);
+        for (int i = 0; i < 8; i++)
+        {
+            now[i] -= before[i];
+        }
+        return now;
+    }
+
+    public static string getActionAnimationName(int index)
+    {
+        string[] names = { AnimationName.player_shoot_dunk_close_twohand, AnimationName.player_shoot_dunk_close_onehand,
+            AnimationName.player_shoot_dunk_crossleg, AnimationName.player_shoot_dunk_turnaround, AnimationName.player_shoot_dunk_back,
+            AnimationName.player_shoot_dunk_crossleg2, AnimationName.player_shoot_dunk_far_onehand, AnimationName.player_shoot_layup_back,
+            AnimationName.player_shoot_layup_eurostep, AnimationName.player_shoot_layup_turnaround, AnimationName.player_shoot_layup_throw };
+        return names[index];
+    }
+
+    public static void DismissDialog(Component dialog)
+    {
+        dialog.gameObject.SetActiveRecursively(false);
+    }
+
+    /// <summary>
+    /// Ten cards: each rate D 40%, C 35%, B 20%, A 5%.
+    /// </summary>
+    public static int[] getCards_NormalPackage()
+    {
+        return getCards(new[] { getRateDTeam(), getRateCTeam(), getRateBTeam(), getRateATeam() }, new[] { 40, 35, 20, 5 });
+    }
+
+    /// <summary>
+    /// Ten cards: each rate C 30%, B 40%, A 25%, S 5%.
+    /// </summary>
+    public static int[] getCards_AdvancePackage()
+    {
+        return getCards(new[] { getRateCTeam(), getRateBTeam(), getRateATeam(), getRateSTeam() }, new[] { 30, 40, 25, 5 });
+    }
+
+    static int[] getCards(int[][] rates, int[] percents)
+    {
+        int[] cards = new int[10];
+        for (int i = 0; i < 10; i++)
+        {
+            int r = Random.Range(0, 100), k = 0;
+            while (r >= percents[k])
+            {
+                r -= percents[k++];
+            }
+            cards[i] = rates[k][Random.Range(0, rates[k].Length)];
+        }
+        return cards;
+    }
+
+    /// <summary>
+    /// The rate A team whose cards the daily bonus gives in the current week.
+    /// </summary>
+    public static int getDailyBonusTeamIndex()
+    {
+        return getRateATeam()[GameData.CurrentDay / 7];
+    }
+
+    /// <summary>
+    /// True when cardsCount is more than the team's upgrades up to level 10 still need.
+    /// </summary>
+    public static bool isCardTooMuch(int cardsCount, int indexInTeamData)
+    {
+        return cardsCount > Global.card_upgrade_total.Skip(GameData.TeamLevel[indexInTeamData] - 1).Take(10 - GameData.TeamLevel[indexInTeamData]).Sum();
+    }
+
+    public static void setParaTeam_QuickPlay(int userLevel)
+    {
+        throw new System.NotImplementedException("issue 6");
+    }
+
+    public static void resetUserHaveTeam()
+    {
+        throw new System.NotImplementedException("issue 7");
+    }
+
+    public static bool isUserHaveTeam(int indexInTeamData)
+    {
+        throw new System.NotImplementedException("issue 7");
+    }
+
+    public static int[] getParaTeam_ShortSeason(int userTeam)
+    {
+        throw new System.NotImplementedException("issue 7");
+    }
+
+    public static int[] getParaTeam_LongSeason(int userTeam)
+    {
+        throw new System.NotImplementedException("issue 7");
+    }
+
+    public static int[] getParaTeam_PlayOffs(bool isEast, int userTeam)
+    {
+        throw new System.NotImplementedException("issue 7");
+    }
+
+    public static int getParaTeam_Finals(int userTeam)
+    {
+        throw new System.NotImplementedException("issue 7");
+    }
+
+    public static int[] getParaTeam_WorldCup()
+    {
+        throw new System.NotImplementedException("issue 7");
+    }
+
+    public static bool SimulateNPCGameResult(string rate0, string rate1, int level0, int level1, CardType type0, CardType type1)
+    {
+        throw new System.NotImplementedException("issue 7");
+    }
+
+    public static int[] getRateSTeam()
+    {
+        return getRateTeam("S");
+    }
+
+    public static int[] getRateATeam()
+    {
+        return getRateTeam("A");
+    }
+
+    public static int[] getRateBTeam()
+    {
+        return getRateTeam("B");
+    }
+
+    public static int[] getRateCTeam()
+    {
+        return getRateTeam("C");
+    }
+
+    public static int[] getRateDTeam()
+    {
+        return getRateTeam("D");
+    }
+
+    static int[] getRateTeam(string rate)
+    {
+        return LoadData.teamDatas.Where(t => t.data_rate == rate).Select(t => t.data_number).ToArray();
+    }
+
+    public static int getMaxLevel_AllTeam()
+    {
+        throw new System.NotImplementedException("issue 7");
+    }
+
+    public static bool isNextDay_Shop()
+    {
+        throw new System.NotImplementedException("issue 9");
+    }
+
+    public static bool isWeekend_Shop()
+    {
+        throw new System.NotImplementedException("issue 9");
+    }
+
+    public static bool isYestaodayWeekend_Shop()
+    {
+        throw new System.NotImplementedException("issue 9");
+    }
+
+    public static void checkUnlockAction()
+    {
+        throw new System.NotImplementedException("issue 10");
+    }
+
+    public static void checkUnlockClothe()
+    {
+        throw new System.NotImplementedException("issue 10");
+    }
+
+    public static void checkUnlockBall()
+    {
+        throw new System.NotImplementedException("issue 10");
+    }
+
+    public static int[] getCoachAdd(bool isGem)
+    {
+        throw new System.NotImplementedException("issue 10");
+    }
+}

@@ -1,0 +1,6 @@
+public enum HeightType
+{
+    SMALL,
+    NORMAL,
+    BIG
+}

@@ -1,0 +1,8 @@
+public enum LayupType
+{
+    NORMAL,
+    BACK,
+    EUROSTEP,
+    TURNAROUND,
+    THROW
+}

@@ -1,0 +1,5 @@
+public enum OffenseDirection
+{
+    LEFT,
+    RIGHT
+}

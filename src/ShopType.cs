@@ -1,0 +1,7 @@
+public enum ShopType
+{
+    COINS,
+    GEMS,
+    PHYSICAL,
+    TEAM
+}

@@ -1,0 +1,9 @@
+public enum TeamManageType
+{
+    TEAM,
+    CLOTHE,
+    ACTION,
+    BALL,
+    COACH,
+    UPGRADE
+}

@@ -1,0 +1,6 @@
+public enum TeamType
+{
+    USER,
+    COMPUTER,
+    COM = COMPUTER
+}

@@ -1,0 +1,6 @@
+public enum WidgetType_Level
+{
+    CHOOSELEVEL,
+    QUEST,
+    CHOOSETEAM
+}

@@ -1,0 +1,6 @@
+public enum WidgetType_Main
+{
+    MAIN,
+    PACKAGE,
+    ACHIEVEMENT
+}

@@ -1,0 +1,11 @@
+public enum WidgetType_Mode
+{
+    MODE,
+    CHOOSETEAM,
+    SHORTSEASON,
+    LONGSEASON,
+    EASTCUP,
+    WESTCUP,
+    FINAL,
+    WORLD
+}
