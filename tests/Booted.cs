@@ -15,6 +15,7 @@ public abstract class Booted : IDisposable
 	protected Booted()
 	{
 		PlayerPrefs.UseFile(prefsFile);
+		GameData.load();
 		UnityEngine.Random.InitState(1);
 	}
 
