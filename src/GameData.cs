@@ -70,6 +70,10 @@ public class GameData
     public static int indexInRateB = 0;
     public static int indexInRateC = 0;
     public static int indexInRateD = 0;
+    /// <summary>
+    /// The day (yyyyMMdd) the offer above was last moved on.
+    /// </summary>
+    public static string ShopDay = "";
 
     // Level mode: three stars for each of the 40 levels.
     public static bool[,] LevelStars = new bool[40, 3];

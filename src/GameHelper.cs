@@ -148,49 +148,98 @@ public static class GameHelper
         return cardsCount > Global.card_upgrade_total.Skip(GameData.TeamLevel[indexInTeamData] - 1).Take(10 - GameData.TeamLevel[indexInTeamData]).Sum();
     }
 
+    /// <summary>
+    /// Quick play: each team's level as the opponent, the user's level give or take one.
+    /// </summary>
     public static void setParaTeam_QuickPlay(int userLevel)
     {
-        throw new System.NotImplementedException("issue 6");
+        quickplay_para_level = new int[32];
+        for (int i = 0; i < 32; i++)
+        {
+            quickplay_para_level[i] = Mathf.Clamp(userLevel + Random.Range(-1, 2), 1, 10);
+        }
     }
 
+    /// <summary>
+    /// Lists the teams the user has by location, in team order.
+    /// </summary>
     public static void resetUserHaveTeam()
     {
-        throw new System.NotImplementedException("issue 7");
+        indexHaveTeam_East.Clear();
+        indexHaveTeam_West.Clear();
+        for (int i = 0; i < 32; i++)
+        {
+            if (isUserHaveTeam(i))
+            {
+                (LoadData.teamDatas[i].data_location == Global.str_location[0] ? indexHaveTeam_East : indexHaveTeam_West).Add(i);
+            }
+        }
     }
 
+    /// <summary>
+    /// A team is the user's once it has a card or has gone up a level (which spends its cards).
+    /// </summary>
     public static bool isUserHaveTeam(int indexInTeamData)
     {
-        throw new System.NotImplementedException("issue 7");
+        return GameData.CardsCount[indexInTeamData] > 0 || GameData.TeamLevel[indexInTeamData] > 1;
     }
 
+    /// <summary>
+    /// Seven other teams of the user's location (the S teams left out), in random order.
+    /// </summary>
     public static int[] getParaTeam_ShortSeason(int userTeam)
     {
-        throw new System.NotImplementedException("issue 7");
+        return pick(Enumerable.Range(0, 30).Where(t => t != userTeam && LoadData.teamDatas[t].data_location == LoadData.teamDatas[userTeam].data_location), 7);
     }
 
+    /// <summary>
+    /// Seven other teams of both locations (the S teams left out), in random order.
+    /// </summary>
     public static int[] getParaTeam_LongSeason(int userTeam)
     {
-        throw new System.NotImplementedException("issue 7");
+        return pick(Enumerable.Range(0, 30).Where(t => t != userTeam), 7);
     }
 
+    /// <summary>
+    /// The seven best rated other teams of the cup's location (the S teams left out), in random order.
+    /// </summary>
     public static int[] getParaTeam_PlayOffs(bool isEast, int userTeam)
     {
-        throw new System.NotImplementedException("issue 7");
+        return pick(LoadData.teamDatas.Take(30).Where(t => t.data_number != userTeam && t.data_location == Global.str_location[isEast ? 0 : 1])
+            .OrderBy(t => t.data_rate).Take(7).Select(t => t.data_number), 7);
     }
 
+    /// <summary>
+    /// An S team, the other one when the user plays with one.
+    /// </summary>
     public static int getParaTeam_Finals(int userTeam)
     {
-        throw new System.NotImplementedException("issue 7");
+        return userTeam == 30 ? 31 : 30;
     }
 
+    /// <summary>
+    /// Seven teams of the whole world, in random order.
+    /// </summary>
     public static int[] getParaTeam_WorldCup()
     {
-        throw new System.NotImplementedException("issue 7");
+        return pick(Enumerable.Range(0, LoadData.teamDatas.Length), 7);
     }
 
+    static int[] pick(IEnumerable<int> teams, int count)
+    {
+        return teams.OrderBy(t => Random.value).Take(count).ToArray();
+    }
+
+    /// <summary>
+    /// True when the first team wins. Its edge: 10 a rate step, 2 a level, and 5 for the type that
+    /// beats the other's (offense beats control, control balance, balance offense); each point of
+    /// edge adds 3% to an even chance, kept between 5% and 95%.
+    /// </summary>
     public static bool SimulateNPCGameResult(string rate0, string rate1, int level0, int level1, CardType type0, CardType type1)
     {
-        throw new System.NotImplementedException("issue 7");
+        int edge = 10 * ("SABCD".IndexOf(rate1[0]) - "SABCD".IndexOf(rate0[0])) + 2 * (level0 - level1);
+        edge += (int)type1 == ((int)type0 + 1) % 3 ? 5 : (int)type0 == ((int)type1 + 1) % 3 ? -5 : 0;
+        return MathHelper.isInPercent(Mathf.Clamp(50 + 3 * edge, 5, 95));
     }
 
     public static int[] getRateSTeam()
@@ -225,41 +274,84 @@ public static class GameHelper
 
     public static int getMaxLevel_AllTeam()
     {
-        throw new System.NotImplementedException("issue 7");
+        return GameData.TeamLevel.Max();
     }
 
+    /// <summary>
+    /// True on the first call of a day other than the day of the last call (GameData.ShopDay,
+    /// yyyyMMdd, saved with the offer it moved on).
+    /// </summary>
     public static bool isNextDay_Shop()
     {
-        throw new System.NotImplementedException("issue 9");
+        string today = System.DateTime.Today.ToString("yyyyMMdd");
+        if (GameData.ShopDay == today)
+        {
+            return false;
+        }
+        GameData.ShopDay = today;
+        return true;
     }
 
     public static bool isWeekend_Shop()
     {
-        throw new System.NotImplementedException("issue 9");
+        return isWeekend(System.DateTime.Today);
     }
 
     public static bool isYestaodayWeekend_Shop()
     {
-        throw new System.NotImplementedException("issue 9");
+        return isWeekend(System.DateTime.Today.AddDays(-1));
     }
 
+    static bool isWeekend(System.DateTime day)
+    {
+        return day.DayOfWeek == System.DayOfWeek.Saturday || day.DayOfWeek == System.DayOfWeek.Sunday;
+    }
+
+    /// <summary>
+    /// Actions 0-3 come with the highest team level: 2, 3, 9 and 10.
+    /// </summary>
     public static void checkUnlockAction()
     {
-        throw new System.NotImplementedException("issue 10");
+        for (int i = 0; i < 4; i++)
+        {
+            GameData.IsUnlockAction[i] |= getMaxLevel_AllTeam() >= (i < 2 ? i + 2 : i + 7);
+        }
     }
 
+    /// <summary>
+    /// Kits 0-4 of the list come with the highest team level: 2, 4, 6, 8 and 10.
+    /// </summary>
     public static void checkUnlockClothe()
     {
-        throw new System.NotImplementedException("issue 10");
+        for (int i = 0; i < 5; i++)
+        {
+            GameData.IsUnlockClothe[i] |= getMaxLevel_AllTeam() >= (i + 1) * 2;
+        }
     }
 
+    /// <summary>
+    /// Balls 0-2 come with the highest team level: 1, 5 and 9.
+    /// </summary>
     public static void checkUnlockBall()
     {
-        throw new System.NotImplementedException("issue 10");
+        for (int i = 0; i < 3; i++)
+        {
+            GameData.IsUnlockBall[i] |= getMaxLevel_AllTeam() >= (i - 1) * 4 + 5;
+        }
     }
 
+    /// <summary>
+    /// One coach training: one or two picks (up to four with gems) of a stat other than pass (3)
+    /// and physical (7), each adding 1-2 (1-3 with gems).
+    /// </summary>
     public static int[] getCoachAdd(bool isGem)
     {
-        throw new System.NotImplementedException("issue 10");
+        int[] add = new int[8];
+        int[] stats = { 0, 1, 2, 4, 5, 6 };
+        for (int n = Random.Range(1, isGem ? 5 : 3); n > 0; n--)
+        {
+            add[stats[Random.Range(0, 6)]] += Random.Range(1, isGem ? 4 : 3);
+        }
+        return add;
     }
 }

@@ -969,8 +969,8 @@ public class PlayerAIState_Offense_Dribble : State<PlayerAI>
 /// <summary>
 /// Guarding the matched opponent: 2 units goal-side of him, 1.2 when he has the ball. In play a
 /// computer defender reaches for the ball of a close carrier now and then, a defender cuts out a
-/// pass to his man when the pass roll (Ball.isWillStealGrab) allows, and one set in a driver's
-/// path takes the charge.
+/// pass to his man when the pass roll (Ball.isWillStealGrab) allows, and one in a driver's path
+/// may set himself to take the charge.
 /// </summary>
 public class PlayerAIState_Defense_Defense : State<PlayerAI>
 {
@@ -1027,7 +1027,7 @@ public class PlayerAIState_Defense_Defense : State<PlayerAI>
                     owner.do_defense_steal();
                     return;
                 }
-                if (man.isInState(PlayerStateBehavior_Dribble_Run.getInstance()) && MathHelper.getSqrDistance_vec2(man.getPosition(), player.getPosition()) < 1)
+                if (man.isInState(PlayerStateBehavior_Dribble_Run.getInstance()) && MathHelper.getSqrDistance_vec2(man.getPosition(), player.getPosition()) < 1 && Random.Range(0, 10) == 0)
                 {
                     player.do_defense_back();
                     owner.time_Stop = 1.5f;

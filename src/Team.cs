@@ -267,10 +267,11 @@ public class Team : MonoBehaviour
     }
 
     /// <summary>
-    /// A spot 3 to 6 units into the court from the inbound point.
+    /// A spot 5 to 8 units into the court from the inbound point, so the players trailing the
+    /// receiver (PlayerAIState_AfterBaseLine) stay on the court.
     /// </summary>
     public Vector3 getAccetpBaseLineBallPos(Vector3 posBaseLine)
     {
-        return new Vector3(Random.Range(-5f, 5f), 0, posBaseLine.z - Mathf.Sign(posBaseLine.z) * Random.Range(3f, 6f));
+        return new Vector3(Random.Range(-5f, 5f), 0, posBaseLine.z - Mathf.Sign(posBaseLine.z) * Random.Range(5f, 8f));
     }
 }

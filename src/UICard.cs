@@ -23,9 +23,33 @@ public class UICard : MonoBehaviour
     /// </summary>
     private int level;
 
+    /// <summary>
+    /// A card shown again shows its team as it is now (a team management card after an upgrade).
+    /// </summary>
     public void OnEnable()
     {
-        refeshCardCount();
+        refreshInfomation();
+    }
+
+    /// <summary>
+    /// A card of the team management page opens its team's upgrade page; during a combine it adds
+    /// one more of its cards, and the upgrade button shows once all the cards needed are picked.
+    /// </summary>
+    public void OnClick()
+    {
+        UITeamManage ui = UITeamManage.instance;
+        if (!ui.isInCombineProgress)
+        {
+            ui.currentSelectTeamIndex = indexInTeamData;
+            ui.showUpGrade();
+        }
+        else if (combineSelectCount < GameData.CardsCount[indexInTeamData] && ui.combineSelectCount < ui.combineNeedConut)
+        {
+            isCombine = true;
+            combineSelectCount++;
+            ui.labelCombineCount.text = ++ui.combineSelectCount + "/" + ui.combineNeedConut;
+            ui.btnUpgrade.gameObject.SetActiveRecursively(ui.combineSelectCount == ui.combineNeedConut);
+        }
     }
 
     public void OnUnFocus()

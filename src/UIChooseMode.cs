@@ -259,7 +259,7 @@ public class UIChooseMode : Instance<UIChooseMode>
             // load. With 0 wins the opponent is the pair partner: user slot 4 meets slot 5, slot 5
             // meets slot 4.
             int index = 0;
-            if (GameData.PlayOffsResult_KnockJ[GameData.UserIndexInPlayOffs_KnockJ] < 2)
+            if (GameData.PlayOffsResult_KnockJ[GameData.UserIndexInPlayOffs_KnockJ] < 1)
             {
                 if (GameData.UserIndexInPlayOffs_KnockJ % 2 == 0)
                 {
@@ -270,22 +270,22 @@ public class UIChooseMode : Instance<UIChooseMode>
                     index = GameData.UserIndexInPlayOffs_KnockJ - 1;
                 }
             }
-            else if (GameData.PlayOffsResult_KnockJ[GameData.UserIndexInPlayOffs_KnockJ] >= 2 && GameData.PlayOffsResult_KnockJ[GameData.UserIndexInPlayOffs_KnockJ] < 4)
+            else if (GameData.PlayOffsResult_KnockJ[GameData.UserIndexInPlayOffs_KnockJ] >= 1 && GameData.PlayOffsResult_KnockJ[GameData.UserIndexInPlayOffs_KnockJ] < 2)
             {
                 for (int i = 0; i < 8; i++)
                 {
-                    if (i / 4 == GameData.UserIndexInPlayOffs_KnockJ / 4 && GameData.PlayOffsResult_KnockJ[i] >= 2 && i != GameData.UserIndexInPlayOffs_KnockJ)
+                    if (i / 4 == GameData.UserIndexInPlayOffs_KnockJ / 4 && GameData.PlayOffsResult_KnockJ[i] >= 1 && i != GameData.UserIndexInPlayOffs_KnockJ)
                     {
                         index = i;
                         break;
                     }
                 }
             }
-            else if (GameData.PlayOffsResult_KnockJ[GameData.UserIndexInPlayOffs_KnockJ] >= 4)
+            else if (GameData.PlayOffsResult_KnockJ[GameData.UserIndexInPlayOffs_KnockJ] >= 2)
             {
                 for (int i = 0; i < 8; i++)
                 {
-                    if (i / 4 != GameData.UserIndexInPlayOffs_KnockJ / 4 && GameData.PlayOffsResult_KnockJ[i] >= 4)
+                    if (i / 4 != GameData.UserIndexInPlayOffs_KnockJ / 4 && GameData.PlayOffsResult_KnockJ[i] >= 2)
                     {
                         index = i;
                         break;
@@ -306,7 +306,7 @@ public class UIChooseMode : Instance<UIChooseMode>
             texturePlayoffsCup.mainTexture = textureCup[1].mainTexture;
             texturePlayoffsCup.MakePixelPerfect();
             int index = 0;
-            if (GameData.PlayOffsResult_KnockS[GameData.UserIndexInPlayOffs_KnockS] < 2)
+            if (GameData.PlayOffsResult_KnockS[GameData.UserIndexInPlayOffs_KnockS] < 1)
             {
                 if (GameData.UserIndexInPlayOffs_KnockS % 2 == 0)
                 {
@@ -317,22 +317,22 @@ public class UIChooseMode : Instance<UIChooseMode>
                     index = GameData.UserIndexInPlayOffs_KnockS - 1;
                 }
             }
-            else if (GameData.PlayOffsResult_KnockS[GameData.UserIndexInPlayOffs_KnockS] >= 2 && GameData.PlayOffsResult_KnockS[GameData.UserIndexInPlayOffs_KnockS] < 4)
+            else if (GameData.PlayOffsResult_KnockS[GameData.UserIndexInPlayOffs_KnockS] >= 1 && GameData.PlayOffsResult_KnockS[GameData.UserIndexInPlayOffs_KnockS] < 2)
             {
                 for (int i = 0; i < 8; i++)
                 {
-                    if (i / 4 == GameData.UserIndexInPlayOffs_KnockS / 4 && GameData.PlayOffsResult_KnockS[i] >= 2 && i != GameData.UserIndexInPlayOffs_KnockS)
+                    if (i / 4 == GameData.UserIndexInPlayOffs_KnockS / 4 && GameData.PlayOffsResult_KnockS[i] >= 1 && i != GameData.UserIndexInPlayOffs_KnockS)
                     {
                         index = i;
                         break;
                     }
                 }
             }
-            else if (GameData.PlayOffsResult_KnockS[GameData.UserIndexInPlayOffs_KnockS] >= 4)
+            else if (GameData.PlayOffsResult_KnockS[GameData.UserIndexInPlayOffs_KnockS] >= 2)
             {
                 for (int i = 0; i < 8; i++)
                 {
-                    if (i / 4 != GameData.UserIndexInPlayOffs_KnockS / 4 && GameData.PlayOffsResult_KnockS[i] >= 4)
+                    if (i / 4 != GameData.UserIndexInPlayOffs_KnockS / 4 && GameData.PlayOffsResult_KnockS[i] >= 2)
                     {
                         index = i;
                         break;

@@ -873,9 +873,9 @@ public class UIMain : Instance<UIMain>
                             if (GameHelper.isCardTooMuch(GameData.CardsCount[packageResult[i]] + (i >= indexInPackage ? 0 : 1), packageResult[i]))
                             {
                                 card_Open2[i].gameObject.SetActiveRecursively(false);
-                                // The overflowing card is removed again, whether it was counted
-                                // here or earlier, so the stored count never goes past the cap.
-                                GameData.CardsCount[packageResult[i]]--;
+                                // The overflowing card is removed again if it was counted here;
+                                // one shown earlier was already taken back by init_package_open.
+                                GameData.CardsCount[packageResult[i]] -= i >= indexInPackage ? 1 : 0;
                                 // Card indices of 30 or above pay a fixed cash amount
                                 // (packageReward_Advance[4]) instead of coins. The same rule is
                                 // used in init_package_open and showEffect.
@@ -1336,10 +1336,10 @@ public class UIMain : Instance<UIMain>
             // bar.
             spriteCardCountProgress.SetDimensions((int)(temp > 140 ? 140 : temp), 20);
             // Below 10 px the sprite width is not used and the bar is shrunk by x-scale instead
-            // (width/10). This is integer division, so the scale is 0 here.
+            // (width/10).
             if (spriteCardCountProgress.width < 10)
             {
-                spriteCardCountProgress.transform.localScale = MathHelper.setX(spriteCardCountProgress.transform.localScale, spriteCardCountProgress.width / 10);
+                spriteCardCountProgress.transform.localScale = MathHelper.setX(spriteCardCountProgress.transform.localScale, spriteCardCountProgress.width / 10f);
             }
             else
             {
