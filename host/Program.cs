@@ -18,6 +18,9 @@ public static class Program
 			if(output.Length > 0) {
 				Console.WriteLine(output);
 			}
+			if(UnityEngine.Application.quitRequested) {
+				break;
+			}
 		}
 	}
 }

@@ -11,6 +11,8 @@ public static class SceneChooseClothe
 		Scenes.Common();
 		UIChooseClothe ui = Scenes.Root<UIChooseClothe>("UIChooseClothe");
 		Engine.Placeholder(ui, "prefabHair", 4);
+		// The middle panel holds the match length choice, which level mode hides.
+		ui.spriteMinTag.transform.parent = ui.label4Min.transform.parent = ui.label8Min.transform.parent = ui.ojMiddle.transform;
 		// The prefabs lie under an inactive holder, so only their copies wake.
 		GameObject prefabs = new GameObject("Prefabs");
 		prefabs.SetActive(false);

@@ -28,6 +28,8 @@ public static class SceneChooseLevel
 		Parent(ui, ui.widgetChooseLevel.transform, "scrollView", "labelStarCount", "textureClickBg");
 		Parent(ui, ui.scrollView.transform, "textureMiddleLines");
 		Parent(ui, ui.widgetLevelQuest.transform, "labelLevel", "labelQusets", "spriteStars", "textureWin", "textureLose", "ojRightPart");
+		// The quest panel's Next button, hidden with the right part after the last level.
+		Parent(ui, ui.ojRightPart.transform, "labelNext");
 		Parent(ui, ui.widgetChooseTeam.transform, "labelLocation");
 	}
 

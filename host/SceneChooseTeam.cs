@@ -11,5 +11,10 @@ public static class SceneChooseTeam
 		UIChooseTeam ui = Scenes.Root<UIChooseTeam>("UIChooseTeam");
 		Engine.Placeholder(ui, "textureTeamLogo_User", 5);
 		Engine.Placeholder(ui, "textureTeamLogo_Com", 5);
+		// As laid out: the centre logo in front, its neighbours behind it, the other two at the back.
+		int[] depths = { 50, 49, 48, 48, 49 };
+		for(int i = 0; i < 5; i++) {
+			ui.textureTeamLogo_User[i].depth = ui.textureTeamLogo_Com[i].depth = depths[i];
+		}
 	}
 }

@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// Scene 7: the UIShop screen. The coin, gem and potion pages share six item slots under
-/// widgetCoin; the ten cards sit on their backgrounds in the team page's scroll panel; the card
-/// dialog holds the card bought and its two prices, on its NO (buy one) and YES (buy all) buttons.
+/// widgetCoin; the ten cards sit on their backgrounds in the team page's scroll panel (the last two
+/// in the S section, spriteRateS); the card dialog holds the card bought and its two prices, on
+/// its NO (buy one) and YES (buy all) buttons.
 /// </summary>
 public static class SceneShop
 {
@@ -37,7 +38,8 @@ public static class SceneShop
 		Engine.Placeholder(ui, "spriteCardsBg", 10);
 		ui.cards = new UICard[10];
 		for(int i = 0; i < 10; i++) {
-			ui.spriteCardsBg[i].transform.parent = ui.scroll_team.transform;
+			// The two gem-priced S cards sit in the S section, hidden with it.
+			ui.spriteCardsBg[i].transform.parent = i < 8 ? ui.scroll_team.transform : ui.spriteRateS.transform;
 			ui.cards[i] = Child<UICard>(ui.spriteCardsBg[i], "cards" + i);
 		}
 

@@ -11,8 +11,9 @@ public static class SceneTeamManage
 {
 	public static void Setup()
 	{
+		UIDialog dialog = Scenes.Common();
 		UITeamManage ui = Scenes.Root<UITeamManage>("UITeamManage");
-		ui.dialog = Scenes.Common();
+		ui.dialog = dialog;
 
 		// The prefabs lie under an inactive holder, so only their copies wake; a card copy wakes
 		// when its page is shown, after Start gave it its team.
@@ -51,7 +52,7 @@ public static class SceneTeamManage
 		}
 		Under(ui.widgetTeamManage_Team_BallClotheAction.transform, ui.spriteEquipedTag);
 
-		// Five coaches of eight stats, each with a coin and a gem button (cost 2i and 2i + 1).
+		// Five coach rows of eight stats, each with its coin and gem prices (2i and 2i + 1).
 		Engine.Placeholder(ui, "labelCost_Coach", 10);
 		Engine.Placeholder(ui, "spriteCoin_Coach", 10);
 		Engine.Placeholder(ui, "labelCoachAdd", 4);

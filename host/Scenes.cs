@@ -56,7 +56,11 @@ public static class Scenes
 	/// </summary>
 	public static UIDialog Common()
 	{
-		Root<AudioController>("AudioController");
+		AudioController audio = Root<AudioController>("AudioController");
+		// The clips the editor marked as looping: the music and the crowd.
+		foreach(AudioSource source in new[] { audio.music_main, audio.music_ui, audio.sound_audience_playing, audio.sound_audience_playing_intense }) {
+			source.loop = true;
+		}
 		UIDialog dialog = Root<UIDialog>("UIDialog");
 		Root<UICoinGroup>("UICoinGroup").dialog = dialog;
 		return dialog;

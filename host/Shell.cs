@@ -62,8 +62,8 @@ public static class Shell
 				return "";
 			case "call":
 				Component target = Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Component>())
-					.First(c => c.gameObject.name == words[1] || c.GetType().Name == words[1]);
-				MethodInfo method = target.GetType().GetMethods().First(m => m.Name == words[2] && m.GetParameters().Length == words.Length - 3);
+					.First(c => (c.gameObject.name == words[1] || c.GetType().Name == words[1]) && Method(c, words[2], words.Length - 3) != null);
+				MethodInfo method = Method(target, words[2], words.Length - 3);
 				object[] values = method.GetParameters().Select((p, i) => Convert(words[i + 3], p.ParameterType)).ToArray();
 				Call(target, words[2], values);
 				Engine.Frame();
@@ -110,9 +110,14 @@ public static class Shell
 			.First(c => c.GetType().GetMethod("handleClick", new[] { typeof(ButtonID) }) != null);
 	}
 
+	static MethodInfo Method(object target, string name, int count)
+	{
+		return target.GetType().GetMethods().FirstOrDefault(m => m.Name == name && m.GetParameters().Length == count);
+	}
+
 	static void Call(object target, string name, params object[] values)
 	{
-		target.GetType().GetMethods().First(m => m.Name == name && m.GetParameters().Length == values.Length).Invoke(target, values);
+		Method(target, name, values.Length).Invoke(target, values);
 	}
 
 	static object Convert(string word, Type type)

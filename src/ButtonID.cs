@@ -1,6 +1,7 @@
 // Numbers the screens read: 1, 54, 56, 58, 61, 133 are UIMain's tutorial steps; 25-30 and
 // 120-125 are UIChooseMode's mode and mode info buttons (GameMode = id - 25 / id - 120);
 // 87-92 UIShop's six items, 93-102 its ten cards. The UITeamManage ranges stay consecutive.
+// The dialog's OK button is handled as YES, so both have one number.
 public enum ButtonID
 {
     BTN_UIMAINMENU_QUICKPLAY = 1,
@@ -28,8 +29,8 @@ public enum ButtonID
     BTN_UIMAIN_DAILYBONUS_BACK,
     BTN_UIMAIN_DAILYBONUS_CLAIM,
 
-    BTN_DIALOG_OK = 31,
-    BTN_DIALOG_YES,
+    BTN_DIALOG_OK = 32,
+    BTN_DIALOG_YES = 32,
     BTN_DIALOG_NO,
     BTN_UICHOOSETEAM_BACK,
     BTN_UICHOOSETEAM_NEXT,

@@ -28,7 +28,10 @@ public class GameData
     /// Kits 5 to 17 (index = kit - 5).
     /// </summary>
     public static bool[] IsUnlockClothe = new bool[13];
-    public static bool[] IsUnlockBall = new bool[9];
+    /// <summary>
+    /// Ball 0, the one in use on a new install, is owned from the start.
+    /// </summary>
+    public static bool[] IsUnlockBall = { true, false, false, false, false, false, false, false, false };
     public static int indexOfUseingBall = 0;
 
     // Hearts and the unlimited-energy potion; times are seconds counted from the start of the month.

@@ -189,7 +189,7 @@ public static class GameHelper
     /// </summary>
     public static int[] getParaTeam_ShortSeason(int userTeam)
     {
-        return pick(Enumerable.Range(0, 30).Where(t => t != userTeam && LoadData.teamDatas[t].data_location == LoadData.teamDatas[userTeam].data_location), 7);
+        return pick(Enumerable.Range(0, 30).Where(t => t != userTeam && LoadData.teamDatas[t].data_location == LoadData.teamDatas[userTeam].data_location));
     }
 
     /// <summary>
@@ -197,7 +197,7 @@ public static class GameHelper
     /// </summary>
     public static int[] getParaTeam_LongSeason(int userTeam)
     {
-        return pick(Enumerable.Range(0, 30).Where(t => t != userTeam), 7);
+        return pick(Enumerable.Range(0, 30).Where(t => t != userTeam));
     }
 
     /// <summary>
@@ -206,7 +206,7 @@ public static class GameHelper
     public static int[] getParaTeam_PlayOffs(bool isEast, int userTeam)
     {
         return pick(LoadData.teamDatas.Take(30).Where(t => t.data_number != userTeam && t.data_location == Global.str_location[isEast ? 0 : 1])
-            .OrderBy(t => t.data_rate).Take(7).Select(t => t.data_number), 7);
+            .OrderBy(t => t.data_rate).Take(7).Select(t => t.data_number));
     }
 
     /// <summary>
@@ -222,12 +222,15 @@ public static class GameHelper
     /// </summary>
     public static int[] getParaTeam_WorldCup()
     {
-        return pick(Enumerable.Range(0, LoadData.teamDatas.Length), 7);
+        return pick(Enumerable.Range(0, LoadData.teamDatas.Length));
     }
 
-    static int[] pick(IEnumerable<int> teams, int count)
+    /// <summary>
+    /// Seven of the teams, in random order.
+    /// </summary>
+    static int[] pick(IEnumerable<int> teams)
     {
-        return teams.OrderBy(t => Random.value).Take(count).ToArray();
+        return teams.OrderBy(t => Random.value).Take(7).ToArray();
     }
 
     /// <summary>

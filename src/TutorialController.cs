@@ -24,7 +24,9 @@ public class TutorialController : MonoBehaviour
     public void do_tutorial(TutorialType type)
     {
         int step = System.Array.IndexOf(order, type) - System.Array.IndexOf(order, preTutorialType);
-        if (GameData.IsFinishTutorial || (step < 0 || step > 1) && type != TutorialType.Main_GetCard)
+        // Any dribbler's run calls the lay-up step: it is the user's, after his steal.
+        if (GameData.IsFinishTutorial || (step < 0 || step > 1) && type != TutorialType.Main_GetCard
+            || type == TutorialType.Game_LayUp && !Instance<Court>.instance.teamUser.IsAnyOneControlBall())
         {
             return;
         }
@@ -62,6 +64,8 @@ public class TutorialController : MonoBehaviour
                 ui.showTutorialHandClickShoot();
                 break;
             case TutorialType.Game_Steal:
+                // The catcher's AI is stopped for this step: it waits dribbling on the spot.
+                Instance<Court>.instance.teamComputer.getPlayer_ControlBall().do_dribble_stay();
                 showHint("Move close to the ball handler and tap SHOOT to steal", true, false, true);
                 ui.showTutorialHandDragJoystick();
                 break;

@@ -1081,7 +1081,7 @@ public class UIChooseMode : Instance<UIChooseMode>
                 if (result[2 * i] >= winCount)
                 {
                     labelMiddle[i].text = LoadData.teamDatas[team[2 * i]].data_name_abbr;
-                    if (result[2 * i] - 2 > winCount)
+                    if (result[2 * i] - winCount > winCount)
                     {
                         labelMiddleScore[i].text = winCount.ToString();
                     }
@@ -1094,7 +1094,7 @@ public class UIChooseMode : Instance<UIChooseMode>
                 else
                 {
                     labelMiddle[i].text = LoadData.teamDatas[team[2 * i + 1]].data_name_abbr;
-                    if (result[2 * i + 1] - 2 > winCount)
+                    if (result[2 * i + 1] - winCount > winCount)
                     {
                         labelMiddleScore[i].text = winCount.ToString();
                     }

@@ -2191,7 +2191,7 @@ public class UITeamManage : Instance<UITeamManage>
                 if (int.Parse(labelValues_add_success[i].text.Substring(1)) > 0)
                 {
                     labelValues_add_success[i].text = "+" + (int.Parse(labelValues_add_success[i].text.Substring(1)) - 1);
-                    labelValues_success[i].text = "+" + (int.Parse(labelValues_success[i].text) + 1);
+                    labelValues_success[i].text = (int.Parse(labelValues_success[i].text) + 1).ToString();
                 }
                 else
                 {

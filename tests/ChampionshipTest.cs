@@ -27,13 +27,13 @@ public class ChampionshipTest : Booted
 	}
 
 	/// <summary>
-	/// Plays the match the bracket set up to its end, as the kit screen starts it and the court ends
-	/// it, then leaves the game-over and reward panels as the user does, back to the modes.
+	/// From the bracket, starts its match through the kit screen and ends it as the court does,
+	/// then leaves the game-over and reward panels as the user does, back to the modes.
 	/// </summary>
 	void PlayMatch(bool win)
 	{
-		SceneController.loadNextScene(4);
-		Run("wait 1");
+		Run("click BTN_UICHOOSEMODE_NEXT\nclick BTN_UICHOOSECLOTHE_NEXT\nwait 2");
+		Assert.Equal(4, Application.loadedLevel);
 		Court.instance.teamUser.Score = win ? 60 : 50;
 		Court.instance.teamComputer.Score = 55;
 		Court.instance.do_over();
@@ -72,7 +72,7 @@ public class ChampionshipTest : Booted
 		Assert.Equal(8, teams.Distinct().Count());
 		Assert.All(teams, t => Assert.Equal("EAST", LoadData.teamDatas[t].data_location));
 		Assert.Equal(teams.Select(t => LoadData.teamDatas[t].data_name_abbr), ui.labelLeft.Select(l => l.text));
-		Assert.True(ui.widgetPlayOffs.gameObject.activeSelf);
+		Assert.True(ui.widgetPlayOffs.gameObject.activeInHierarchy);
 		Assert.Equal(teams[user ^ 1], UIChooseTeam.indexInTeamData_Com);
 	}
 
@@ -87,7 +87,7 @@ public class ChampionshipTest : Booted
 		Assert.Equal(1, result[user]);
 		// Every other pair has played its first round out.
 		Assert.All(Enumerable.Range(0, 4), pair => Assert.Equal(1, result[2 * pair] + result[2 * pair + 1]));
-		Assert.True(ui.widgetPlayOffs.gameObject.activeSelf);
+		Assert.True(ui.widgetPlayOffs.gameObject.activeInHierarchy);
 		Assert.Equal(LoadData.teamDatas[7].data_name_abbr, ui.labelMiddle[user / 2].text);
 		// The next opponent is the other winner of the user's four.
 		int next = Enumerable.Range(user / 4 * 4, 4).Single(i => i / 2 != user / 2 && result[i] == 1);
@@ -107,7 +107,7 @@ public class ChampionshipTest : Booted
 		Assert.False(GameData.IsModeChooseTeam[0]);
 		Assert.False(GameData.IsUnLockMode[1]);
 		Assert.Equal(0, GameData.Achieve_WinLeagueCup[0]);
-		Assert.True(ui.widgetChooseMode.gameObject.activeSelf);
+		Assert.True(ui.widgetChooseMode.gameObject.activeInHierarchy);
 	}
 
 	[Fact]
@@ -120,9 +120,9 @@ public class ChampionshipTest : Booted
 		new[] { 7, 5, 3, 4, 0, 1, 2, 6 }.CopyTo(GameData.PlayOffsTeam_East, 0);
 		new[] { 5, 1, 3, 0, 5, 0, 2, 1 }.CopyTo(GameData.PlayOffsResult_East, 0);
 		BootToModes();
-		Run("click BTN_UICHOOSEMODE_EAST_COST\nclick BTN_UICHOOSEMODE_NEXT");
-		Assert.Equal(0, UIChooseTeam.indexInTeamData_Com);
+		Run("click BTN_UICHOOSEMODE_EAST_COST");
 		PlayMatch(true);
+		Assert.Equal(0, UIChooseTeam.indexInTeamData_Com);
 		Assert.Equal("You won the EAST CUP!", ui.dialog.labelContent.text);
 		int gems = Platform.getGemCount();
 		Run("click BTN_DIALOG_YES");
@@ -144,7 +144,7 @@ public class ChampionshipTest : Booted
 		Run("click BTN_DIALOG_YES");
 		Assert.Equal(new int[8], GameData.PlayOffsResult_KnockJ);
 		Run("click BTN_UICHOOSEMODE_SHORT_COST");
-		Assert.True(ui.widgetChooseTeam.gameObject.activeSelf);
+		Assert.True(ui.widgetChooseTeam.gameObject.activeInHierarchy);
 	}
 
 	[Fact]
@@ -162,8 +162,8 @@ public class ChampionshipTest : Booted
 	[Fact]
 	public void SimulatedGamesFavourTheStrongerTeam()
 	{
-		int wins = Enumerable.Range(0, 1000).Count(i => GameHelper.SimulateNPCGameResult("A", "C", 5, 3, CardType.OFFENSE, CardType.OFFENSE));
-		Assert.InRange(wins, 870, 950);
+		int wins = Enumerable.Range(0, 1000).Count(i => GameHelper.SimulateNPCGameResult("B", "C", 3, 4, CardType.OFFENSE, CardType.OFFENSE));
+		Assert.InRange(wins, 700, 780);
 		wins = Enumerable.Range(0, 1000).Count(i => GameHelper.SimulateNPCGameResult("B", "B", 4, 4, CardType.CONTROL, CardType.OFFENSE));
 		Assert.InRange(wins, 300, 400);
 	}

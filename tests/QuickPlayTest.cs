@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -17,16 +18,12 @@ public class QuickPlayTest : Booted
 		Run("click BTN_UIMAINMENU_QUICKPLAY");
 	}
 
-	static void Turn(string direction, TeamType side, int times)
+	/// <summary>
+	/// The carousel arrows: changeLogoTowardRight or changeLogoTowardLeft of USER or COMPUTER.
+	/// </summary>
+	void Turn(string direction, string side, int times)
 	{
-		for(int i = 0; i < times; i++) {
-			if(direction == "right") {
-				UIChooseTeam.instance.changeLogoTowardRight(side);
-			} else {
-				UIChooseTeam.instance.changeLogoTowardLeft(side);
-			}
-			Engine.Frame();
-		}
+		Run(string.Join("\n", Enumerable.Repeat("call UIChooseTeam changeLogoToward" + direction + " " + side, times)));
 	}
 
 	[Fact]
@@ -35,11 +32,11 @@ public class QuickPlayTest : Booted
 		UIChooseTeam ui = UIChooseTeam.instance;
 		Assert.Equal(new[] { "MAPLE RIDGE MOOSE", "A", "RED MESA COYOTES", "A" },
 			new[] { ui.labelTeamName_User.text, ui.labelTeamRate_User.text, ui.labelTeamName_Com.text, ui.labelTeamRate_Com.text });
-		Turn("right", TeamType.USER, 1);
+		Turn("Right", "USER", 1);
 		Run("click BTN_UICHOOSETEAM_COM_PRE_LOCATION");
-		Turn("right", TeamType.COMPUTER, 1);
+		Turn("Right", "COMPUTER", 1);
 		Run("wait 1");
-		Assert.Equal(new[] { "LAKESHORE OTTERS", "IRONVALE FORGE" }, new[] { ui.labelTeamName_User.text, ui.labelTeamName_Com.text });
+		Assert.Equal(new[] { "COPPERFIELD FOXES", "IRONVALE FORGE" }, new[] { ui.labelTeamName_User.text, ui.labelTeamName_Com.text });
 
 		Run("click BTN_UICHOOSETEAM_NEXT\nclick BTN_UICHOOSECLOTHE_USER_NEXT_CLOTHE\nclick BTN_UICHOOSECLOTHE_8MIN");
 		Assert.Equal(Global.str_clothe_name[7], UIChooseClothe.instance.labelClotheName_User.text);
@@ -57,19 +54,19 @@ public class QuickPlayTest : Booted
 	[Fact]
 	public void ArrowsTurnEachSideRoundItsTeams()
 	{
-		Turn("right", TeamType.USER, 2);
+		Turn("Right", "USER", 2);
 		Assert.Equal(2, UIChooseTeam.indexInTeamData_User);
-		Turn("left", TeamType.USER, 1);
+		Turn("Left", "USER", 1);
 		Assert.Equal(5, UIChooseTeam.indexInTeamData_User);
 		Run("click BTN_UICHOOSETEAM_USER_NEXT_LOCATION");
 		Assert.Equal(17, UIChooseTeam.indexInTeamData_User);
 
 		// The west's fifteen teams, then the two S teams, then the west's first again.
-		Turn("right", TeamType.COMPUTER, 16);
+		Turn("Right", "COMPUTER", 16);
 		Assert.Equal(31, UIChooseTeam.indexInTeamData_Com);
-		Turn("right", TeamType.COMPUTER, 1);
+		Turn("Right", "COMPUTER", 1);
 		Assert.Equal(15, UIChooseTeam.indexInTeamData_Com);
-		Turn("left", TeamType.COMPUTER, 3);
+		Turn("Left", "COMPUTER", 3);
 		Assert.Equal(29, UIChooseTeam.indexInTeamData_Com);
 		Run("wait 1");
 		Assert.Equal("SIERRA VISTA PUMAS", UIChooseTeam.instance.labelTeamName_Com.text);
