@@ -70,6 +70,8 @@ public static class Shell
 				return "";
 			case "key":
 				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+				// The key is read in the first frame; a scene it asks for loads in the second.
+				Engine.Frame();
 				Engine.Frame();
 				return "";
 			case "joystick":

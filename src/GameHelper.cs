@@ -218,11 +218,12 @@ public static class GameHelper
     }
 
     /// <summary>
-    /// Seven teams of the whole world, in random order.
+    /// Seven of the teams that have a world cup kit (UIChooseClothe gives team i kit i - 14), in
+    /// random order.
     /// </summary>
     public static int[] getParaTeam_WorldCup()
     {
-        return pick(Enumerable.Range(0, LoadData.teamDatas.Length));
+        return pick(Enumerable.Range(14, LoadData.teamDatas.Length - 14));
     }
 
     /// <summary>

@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Runs the guided first play: each do_tutorial step shows its hint and becomes preTutorialType.
 /// A step runs only when it is the current one or the one after it in the tutorial's order, so the
-/// states may call it on every catch or dribble; the card step also runs after a restart.
+/// states may call it on every catch or dribble. The card step, where a restart after the real
+/// game picks up, runs from any step.
 /// </summary>
 public class TutorialController : MonoBehaviour
 {

@@ -635,9 +635,9 @@ public class UIMain : Instance<UIMain>
                     } break;
                 case ButtonID.BTN_UIMAINMENU_CHAMPIONSHIP:
                     {
-                        // Championship keeps the current mode unless it is quick play, which is
-                        // switched to a short season.
-                        if (UIChooseMode.gameMode == GameMode.QUICKPLAY)
+                        // Championship keeps the current mode unless it is quick play or level
+                        // mode, which are switched to a short season.
+                        if (UIChooseMode.gameMode == GameMode.QUICKPLAY || UIChooseMode.gameMode == GameMode.LEVELMODE)
                         {
                             UIChooseMode.gameMode = GameMode.SHORTSEASON;
                         }

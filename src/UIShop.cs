@@ -608,6 +608,7 @@ public class UIShop : Instance<UIShop>
 					//Set count to 10
 					GameData.HeartCount = 10;
 					Instance<UICoinGroup>.instance.refresh();
+					GameData.save();
 					
 					//Plugin : flurry
 					Platform.flurryEventBuyPhysical((int)id-87);
@@ -773,6 +774,7 @@ public class UIShop : Instance<UIShop>
 					// Cards are counted by team id, not by slot.
 					GameData.CardsCount[cardBuy.indexInTeamData]++;
 					cardBuy.refreshInfomation();
+					GameData.save();
 					
 					//update button
 					if (GameData.TodayCardLeft[currentIndexInTenCard] == 0)
@@ -857,6 +859,7 @@ public class UIShop : Instance<UIShop>
 					cardBuy.refreshInfomation();
 					
 					GameData.TodayCardLeft[currentIndexInTenCard] = 0;
+					GameData.save();
 					labelLeft.text = "x0";
 					
 					labelOneCost.text = "0";					

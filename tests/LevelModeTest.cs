@@ -32,12 +32,12 @@ public class LevelModeTest : Booted
 	/// </summary>
 	void PlayLevel1(int userScore, int comScore, int passes)
 	{
-		Run("click BTN_UIMAINMENU_LEVEL\ncall level1 OnClick\nclick BTN_UICHOOSELEVEL_NEXT\nclick BTN_UICHOOSELEVEL_NEXT\nclick BTN_UICHOOSELEVEL_NEXT\nclick BTN_UICHOOSECLOTHE_NEXT\nwait 2");
+		Assert.DoesNotContain("error", Run("click BTN_UIMAINMENU_LEVEL\ncall level1 OnClick\nclick BTN_UICHOOSELEVEL_NEXT\nclick BTN_UICHOOSELEVEL_NEXT\nclick BTN_UICHOOSELEVEL_NEXT\nclick BTN_UICHOOSECLOTHE_NEXT\nwait 2"));
 		Court.instance.teamUser.Score = userScore;
 		Court.instance.teamComputer.Score = comScore;
 		Court.instance.count_PauseData_User[(int)PauseDataType.PASSES] = passes;
 		Court.instance.do_over();
-		Run("wait 3\nclick BTN_UIGAME_RESUME\nclick BTN_UIGAME_RESUME");
+		Assert.DoesNotContain("error", Run("wait 3\nclick BTN_UIGAME_RESUME\nclick BTN_UIGAME_RESUME"));
 	}
 
 	static bool[] Stars(int level)

@@ -1,81 +1,117 @@
-using System.Linq;
+using System;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
+/// <summary>
+/// The first start's tutorial, from the welcome to the league step, driven by each step's input.
+/// </summary>
 public class TutorialTest : Booted
 {
-	readonly ITestOutputHelper log;
-	public TutorialTest(ITestOutputHelper log) { this.log = log; TutorialController.preTutorialType = TutorialType.Main_Welcome; TutorialController.willShowEnd = false; }
+	string output = "";
 
-	static string St(object sm) { var f = sm.GetType().GetField("currentState", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance); return f.GetValue(sm)?.GetType().Name.Replace("PlayerStateBehavior_","").Replace("PlayerAIState_",""); }
-	static object SM(object o) => o.GetType().GetField("stateMachine", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Public|System.Reflection.BindingFlags.Instance).GetValue(o);
-	string State()
+	public TutorialTest()
 	{
-		Court c = Court.instance;
-		if (c == null) return "scene " + Application.loadedLevel + " pre " + TutorialController.preTutorialType;
-		return "pre " + TutorialController.preTutorialType + " ts " + Time.timeScale + " court " + St(c.stateMachine) + " ball " + St(SM(Ball.instance)) + " "
-			+ string.Join(" ", c.teamUser.players.Select(p => p.playerType + ":" + St(p.stateMachine) + (p == c.teamUser.player_control ? "*" : "")))
-			+ " | " + string.Join(" ", c.teamComputer.players.Select(p => St(p.stateMachine)))
-			+ " locks " + UIGame.instance.isLockShootBtn + UIGame.instance.isLockPassBtn + UIGame.instance.isLockJoystick + " label " + (UIGame.instance.labelTutorial.gameObject.activeInHierarchy ? UIGame.instance.labelTutorial.text : "-") + " score " + c.teamUser.Score + "-" + c.teamComputer.Score;
+		TutorialController.preTutorialType = TutorialType.Main_Welcome;
+		TutorialController.willShowEnd = false;
+		UIMain.willShowWidgetType = WidgetType_Main.MAIN;
 	}
 
-	void Step(string cmds, int n = 1, float dt = 0.5f)
+	string Hint => UIGame.instance.labelTutorial.gameObject.activeInHierarchy ? UIGame.instance.labelTutorial.text : "";
+
+	void Do(string commands)
 	{
-		log.WriteLine(">> " + cmds.Replace("\n", "; ") + " " + Run(cmds).Trim());
-		for (int i = 0; i < n; i++) { Engine.Run(dt); log.WriteLine(State()); }
+		output += Run(commands);
+	}
+
+	void WaitFor(TutorialType type, float seconds)
+	{
+		for(float t = 0; t < seconds && TutorialController.preTutorialType != type; t += 0.5f) {
+			Do("wait 0.5");
+		}
+		Assert.Equal(type, TutorialController.preTutorialType);
+	}
+
+	/// <summary>
+	/// Pushes the joystick toward the target until the condition holds.
+	/// </summary>
+	void Drive(Func<Vector3> target, Func<bool> until)
+	{
+		for(int i = 0; i < 300 && !until(); i++) {
+			Vector3 d = (target() - Court.instance.teamUser.player_control.getPosition()).normalized;
+			Do("joystick " + d.z + " " + -d.x);
+		}
+		Do("release");
 	}
 
 	[Fact]
-	public void Debug()
+	public void NewUserIsLedFromTheWelcomeToTheLeague()
 	{
 		Boot();
-		Step("click BTN_DIALOG_YES", 20);
-		Step("click BTN_UIGAME_SHOOT", 8);
-		Step("joystick 1 0", 6);
-		Step("click BTN_UIGAME_PASS", 8);
-		Step("click BTN_UIGAME_SHOOT", 12);
-		for (int k = 0; k < 6 && !Court.instance.teamUser.IsAnyOneControlBall(); k++) { Chase(); Step("click BTN_UIGAME_SHOOT", 4); }
-		for (int i = 0; i < 100 && TutorialController.preTutorialType != TutorialType.Game_LayUp; i++) {
-			Vector3 d = (new Vector3(0, 0, 12.6f) - Court.instance.teamUser.player_control.getPosition()).normalized;
-			Shell.Execute("joystick " + d.z + " " + (-d.x));
+		Assert.Contains("label labelTitle: WELCOME", Shell.Execute("screen"));
+		Do("click BTN_DIALOG_YES\nwait 1");
+		Assert.Equal(4, Application.loadedLevel);
+
+		// The tutorial match: the steps that wait for a tap stop the match, and only that tap goes on.
+		WaitFor(TutorialType.Game_JumpBall, 20);
+		Do("click BTN_UIGAME_PASS");
+		Assert.Equal(0, Time.timeScale);
+		Assert.Equal("Tap SHOOT to jump for the ball", Hint);
+		Do("click BTN_UIGAME_SHOOT");
+		WaitFor(TutorialType.Game_Move, 10);
+		Vector3 basket = new Vector3(0, 0, 12.6f);
+		Drive(() => basket, () => TutorialController.preTutorialType == TutorialType.Game_Pass);
+		Assert.Equal("Tap PASS to pass the ball to a teammate", Hint);
+		Do("click BTN_UIGAME_PASS");
+		WaitFor(TutorialType.Game_Shoot, 10);
+		Do("click BTN_UIGAME_SHOOT");
+		WaitFor(TutorialType.Game_Steal, 40);
+		Player holder = Court.instance.teamComputer.getPlayer_ControlBall();
+		for(int i = 0; i < 10 && !Court.instance.teamUser.IsAnyOneControlBall(); i++) {
+			Drive(() => holder.getPosition(), () => (holder.getPosition() - Court.instance.teamUser.player_control.getPosition()).sqrMagnitude < 1);
+			Do("click BTN_UIGAME_SHOOT\nwait 2");
 		}
-		Step("release", 1);
-		Step("click BTN_UIGAME_SHOOT", 12);
-		Step("click BTN_UIGAME_RESUME", 4);
-		Step("click BTN_UIGAME_RESUME", 4);
-		Step("click BTN_DIALOG_NO", 2);
-		log.WriteLine(Shell.Execute("screen"));
-		Step("click BTN_DIALOG_YES\nclick BTN_UIMAINMENU_TEAMMANAGE\nclick BTN_UIMAINMENU_QUICKPLAY\nwait 1", 1);
-		log.WriteLine(Shell.Execute("screen"));
-		Step("click BTN_UICHOOSETEAM_BACK\nclick BTN_UICHOOSETEAM_NEXT\nwait 1", 1);
-		log.WriteLine(Shell.Execute("screen"));
-		Step("click BTN_UICHOOSECLOTHE_NEXT\nwait 3", 1);
-		log.WriteLine(Shell.Execute("screen"));
-		for (int i = 0; i < 200 && !Court.instance.isInState(CourtStateOver.getInstance()); i++) Step("wait 5", 1, 0);
-		Step("wait 3", 1);
-		log.WriteLine(Shell.Execute("screen"));
-		for (int i = 0; i < 5 && Application.loadedLevel == 4; i++) Step("click BTN_UIGAME_RESUME\nwait 1", 1);
-		log.WriteLine(Shell.Execute("screen"));
-		foreach (string b in new[] { "BTN_DIALOG_YES", "BTN_UIMAINMENU_PACKAGE", "BTN_UIMAINMENU_PACKAGE_BUY_NORMAL", "BTN_UIMAINMENU_PACKAGE_OPEN_NORMAL" })
-			log.WriteLine(b + " " + Run("click " + b + "\nwait 1") + " accept " + UIMain.instance.acceptID + " coins " + Platform.getCoinCount());
-		for (int i = 0; i < 11 && UIMain.instance.acceptID == 61; i++) Run("click BTN_UIMAINMENU_PACKAGE_OPEN_NEXT\nwait 1");
-		log.WriteLine("accept " + UIMain.instance.acceptID + " cards " + GameData.CardsCount.Sum());
-		log.WriteLine(Run("click BTN_UIMAINMENU_PACKAGEBACK\nwait 1") + Shell.Execute("screen"));
-		foreach (string b in new[] { "BTN_UITEAMMANAGE_COACH", "BTN_DIALOG_OK", "BTN_UITEAMMANAGE_COACH_AB1", "BTN_UITEAMMANAGE_BACK" })
-			log.WriteLine(b + " " + Run("click " + b + "\nwait 3") + " scene " + Application.loadedLevel + " accept " + (Application.loadedLevel == 6 ? UITeamManage.instance.acceptID : -9) + " coins " + Platform.getCoinCount() + " end " + TutorialController.willShowEnd);
-		log.WriteLine(Shell.Execute("screen"));
-		log.WriteLine(Run("click BTN_DIALOG_YES\nwait 1") + Shell.Execute("screen") + " fin " + GameData.IsFinishTutorial + " " + PlayerPrefs.GetString("IsFinishTutorial"));
+		Drive(() => basket, () => TutorialController.preTutorialType == TutorialType.Game_LayUp);
+		Assert.Equal("Tap SHOOT to lay up", Hint);
+		Do("click BTN_UIGAME_SHOOT\nwait 5\nclick BTN_UIGAME_RESUME\nclick BTN_UIGAME_RESUME\nwait 1");
+
+		// The real game, through the tutorial's team and kit choice.
+		Assert.Contains("label labelTitle: WELL DONE", Shell.Execute("screen"));
+		Do("click BTN_DIALOG_YES\nclick BTN_UIMAINMENU_QUICKPLAY\nwait 1\nclick BTN_UICHOOSETEAM_NEXT\nwait 1\nclick BTN_UICHOOSECLOTHE_NEXT\nwait 3");
+		Assert.Equal(4, Application.loadedLevel);
+		for(int i = 0; i < 100 && !Court.instance.isInState(CourtStateOver.getInstance()); i++) {
+			Do("wait 5");
+		}
+		Do("wait 3\nclick BTN_UIGAME_RESUME\nclick BTN_UIGAME_RESUME\nwait 1");
+
+		// The card step, then team management's coach.
+		Assert.Contains("label labelTitle: CARDS", Shell.Execute("screen"));
+		Do("click BTN_DIALOG_YES\nclick BTN_UIMAINMENU_PACKAGE\nclick BTN_UIMAINMENU_PACKAGE_BUY_NORMAL\nclick BTN_UIMAINMENU_PACKAGE_OPEN_NORMAL");
+		for(int i = 0; i < 10; i++) {
+			Do("click BTN_UIMAINMENU_PACKAGE_OPEN_NEXT");
+		}
+		Do("click BTN_UIMAINMENU_PACKAGEBACK\nwait 1\nclick BTN_UITEAMMANAGE_COACH\nclick BTN_DIALOG_OK\nclick BTN_UITEAMMANAGE_COACH_AB1\nwait 3\nclick BTN_UITEAMMANAGE_BACK\nwait 1");
+
+		// The league step ends the tutorial.
+		Assert.Contains("label labelTitle: CHAMPIONSHIP", Shell.Execute("screen"));
+		Do("click BTN_DIALOG_YES");
+		Assert.DoesNotContain("error", output);
+		Assert.Equal("True", PlayerPrefs.GetString("IsFinishTutorial"));
+
+		TutorialController.preTutorialType = TutorialType.Main_Welcome;
+		TutorialController.willShowEnd = false;
+		GameData.load();
+		Boot();
+		Assert.DoesNotContain("labelTitle", Shell.Execute("screen"));
+		Do("click BTN_UIMAINMENU_QUICKPLAY\nwait 1");
+		Assert.Equal(2, Application.loadedLevel);
 	}
-	void Chase()
+
+	[Fact]
+	public void OtherButtonsDoNothingDuringAStep()
 	{
-		for (int i = 0; i < 60; i++) {
-			Vector3 d = Court.instance.teamComputer.getPlayer_ControlBall().getPosition() - Court.instance.teamUser.player_control.getPosition();
-			if (d.sqrMagnitude < 1) break;
-			d = d.normalized;
-			Shell.Execute("joystick " + d.z + " " + (-d.x));
-		}
-		Shell.Execute("release");
-		log.WriteLine("chased " + State());
+		Boot();
+		Do("click BTN_UIMAINMENU_QUICKPLAY\nwait 1");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Contains("label labelTitle: WELCOME", Shell.Execute("screen"));
 	}
 }
