@@ -52,6 +52,7 @@ public class Player : MonoBehaviour
     public Transform myTransform;
     public Animation myAnimation;
     GameObject ojEffect;
+    string clip;
 
     void Awake()
     {
@@ -192,6 +193,7 @@ public class Player : MonoBehaviour
     /// </summary>
     public void playAnimation(string name, float speed, float fade)
     {
+        clip = name;
         myAnimation[name].speed = speed;
         if (fade < 0)
         {
@@ -211,6 +213,14 @@ public class Player : MonoBehaviour
     public bool IsPlayingAnimation(string name)
     {
         return myAnimation.IsPlaying(name);
+    }
+
+    /// <summary>
+    /// The last clip played is one that plays once (a shot, pass, catch...) and is still running.
+    /// </summary>
+    public bool IsPlayingAction()
+    {
+        return clip != null && IsPlayingAnimation(clip) && myAnimation[clip].wrapMode != WrapMode.Loop;
     }
 
     public void stopAnimation()

@@ -43,9 +43,7 @@ public class PlayerAI
     /// </summary>
     public bool isBusy()
     {
-        return player.IsPlayingAnimation() && !player.isInState(PlayerStateBehavior_Idle.getInstance()) && !player.isInState(PlayerStateBehavior_Run.getInstance())
-            && !player.isInState(PlayerStateBehavior_Walk.getInstance()) && !player.isInState(PlayerStateBehavior_Defense.getInstance())
-            && !player.isInState(PlayerStateBehavior_Dribble_Stay.getInstance()) && !player.isInState(PlayerStateBehavior_Dribble_Run.getInstance());
+        return player.IsPlayingAction();
     }
 
     /// <summary>

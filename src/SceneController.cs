@@ -3,13 +3,17 @@ using UnityEngine;
 public class SceneController
 {
     /// <summary>
-    /// The scene left by the last loadNextScene.
+    /// The scene left by the last loadNextScene to another scene.
     /// </summary>
     public static int preLevel;
 
     public static void loadNextScene(int level)
     {
-        preLevel = Application.loadedLevel;
+        // The shop's own coin and gem buttons reload the shop: Back still leaves it.
+        if (Application.loadedLevel != level)
+        {
+            preLevel = Application.loadedLevel;
+        }
         Application.LoadLevel(level);
     }
 
