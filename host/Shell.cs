@@ -100,7 +100,7 @@ public static class Shell
 		while(e is TargetInvocationException && e.InnerException != null) {
 			e = e.InnerException;
 		}
-		return e.GetType().Name + ": " + e.Message;
+		return e.GetType().Name + ": " + e.Message + " (" + e.TargetSite?.DeclaringType?.Name + "." + e.TargetSite?.Name + ")";
 	}
 
 	/// <summary>

@@ -264,7 +264,8 @@ public class Player : MonoBehaviour
     /// </summary>
     public void getBallOutHand()
     {
-        if (isBallInHand())
+        // The team screen's preview keeps the ball in hand: only a match has a court to release it to.
+        if (Instance<Court>.instance != null && isBallInHand())
         {
             Instance<Ball>.instance.getBallOutHand();
         }
@@ -338,11 +339,15 @@ public class Player : MonoBehaviour
 
     /// <summary>
     /// The team's ratings at its level (GameHelper.getData: 0 speed, 1 shoot, 2 three, 3 pass,
-    /// 4 steal, 5 block, 6 rebound, 7 physical).
+    /// 4 steal, 5 block, 6 rebound, 7 physical); a user's player adds what his coach trained.
     /// </summary>
     int getData(int index)
     {
-        return (teamType == TeamType.USER ? Instance<Court>.instance.teamUserData : Instance<Court>.instance.teamComData)[index];
+        if (teamType == TeamType.USER)
+        {
+            return Instance<Court>.instance.teamUserData[index] + GameData.CoachAdd[(int)playerType, index];
+        }
+        return Instance<Court>.instance.teamComData[index];
     }
 
     /// <summary>

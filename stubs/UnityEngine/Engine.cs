@@ -122,7 +122,6 @@ namespace UnityEngine
 		internal static void Report(Exception e)
 		{
 			Errors.Add(e);
-			Console.Error.WriteLine($"{e.GetType().Name}: {e.Message} ({e.TargetSite?.DeclaringType?.Name}.{e.TargetSite?.Name})");
 		}
 
 		internal static Component Add(GameObject g, Type type, bool wake)
