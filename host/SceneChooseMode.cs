@@ -14,7 +14,9 @@ public static class SceneChooseMode
 	{
 		Scenes.Common();
 		UIChooseMode ui = Scenes.Root<UIChooseMode>("UIChooseMode");
-		ui.dialog = Scenes.Root<UIDialog>("UIDialog_Mode");
+		// The screen's own dialog, hidden until the screen shows it.
+		ui.dialog = Child<UIDialog>(ui.transform, "UIDialog_Mode");
+		ui.dialog.gameObject.SetActive(false);
 		ui.cards_ChooseTeam = Enumerable.Range(0, 4).Select(i => Child<UICard>(ui.widgetChooseTeam.transform, "cards_ChooseTeam" + i)).ToArray();
 		ui.labelLocation.text = Global.str_location[0];
 		Engine.Placeholder(ui, "textureTitles", 6);

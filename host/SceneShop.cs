@@ -25,7 +25,8 @@ public static class SceneShop
 		Transform[] slots = Enumerable.Range(0, 6).Select(i => Child<UIButton>(ui.widgetCoin, "item" + i).transform).ToArray();
 		Place(ui, slots, "textureCoinType", 6);
 		Place(ui, slots, "labelReward", 6);
-		Place(ui, slots, "spriteAdFree", 5);
+		// Every pack but the smallest removes the ads, so it carries the mark.
+		Place(ui, slots.Skip(1).ToArray(), "spriteAdFree", 5);
 		Place(ui, slots, "labelCost", 3);
 		Place(ui, slots, "spritePhysicalGem", 3);
 		Place(ui, slots, "labelDiscript", 3);

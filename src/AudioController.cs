@@ -247,8 +247,7 @@ public class AudioController : Instance<AudioController>{
 	}
 	
 	/// <summary>
-	/// Stops every recorded loop whatever the settings are, and resume() restarts them all in the
-	/// same way, so a loop whose setting is off will still play after resume.
+	/// Stops every recorded loop; resume() restarts those whose setting is on.
 	/// </summary>
 	public void pause() {
 		turnOffMusic();
@@ -256,8 +255,8 @@ public class AudioController : Instance<AudioController>{
 	}
 	
 	public void resume() {
-		turnOnSound();
-		turnOnMusic();
+		if(GameData.isSoundOn) turnOnSound();
+		if(GameData.isMusicOn) turnOnMusic();
 	}
 	
 	

@@ -7,8 +7,12 @@ public class SceneController
     /// </summary>
     public static int preLevel;
 
+    /// <summary>
+    /// Saves the progress the screen left made, then loads scene level.
+    /// </summary>
     public static void loadNextScene(int level)
     {
+        GameData.save();
         // The shop's own coin and gem buttons reload the shop: Back still leaves it.
         if (Application.loadedLevel != level)
         {
@@ -19,6 +23,7 @@ public class SceneController
 
     public static void backToPreScene()
     {
+        GameData.save();
         Application.LoadLevel(preLevel);
     }
 }

@@ -218,7 +218,7 @@ public class UICoinGroup : Instance<UICoinGroup>
             int timeNow = DateTime.Now.Day * 24 * 3600 + DateTime.Now.Hour * 3600 + DateTime.Now.Minute * 60 + DateTime.Now.Second;
             timeOffest = Mathf.Abs(timeNow - GameData.TimeOfBuyPhysical);
             int hourOffset = timeOffest / 3600;
-            int minuteOffset = timeOffest / 60;
+            int minuteOffset = timeOffest / 60 % 60;
             if (GameData.indexOfBuyPhysical == 1)
             {
 

@@ -958,7 +958,7 @@ public class UIGame : Instance<UIGame>
         }
         else
         {
-            if (!GameData.IsFinishTutorial || TutorialController.preTutorialType == TutorialType.Game_RealGame)
+            if (!GameData.IsFinishTutorial && TutorialController.preTutorialType != TutorialType.Game_RealGame)
             {
                 Instance<UICoinGroup>.instance.reward(1000, CoinType.COIN);
             }

@@ -550,9 +550,9 @@ public class UITeamManage : Instance<UITeamManage>
 
         for (int i = 0; i < 8; i++)
         {
-            // The coach bonuses start with coach row 0. The number buttons change which row is
-            // shown.
-            labelValues_coach[i].text = "+" + GameData.CoachAdd[0, i];
+            // The coach bonuses start with the star player's row, the one highlighted below. The
+            // number buttons change which row is shown.
+            labelValues_coach[i].text = "+" + GameData.CoachAdd[LoadData.teamDatas[currentSelectTeamIndex].data_star - 1, i];
         }
 
         for (int i = 0; i < 5; i++)

@@ -113,6 +113,14 @@ public class MainMenuTest : Booted
 	}
 
 	[Fact]
+	public void MusicTurnedOffStaysOffAfterAPause()
+	{
+		BootPastBonus();
+		Run("click BTN_UIMAINMENU_SETTING\nclick BTN_UIMAINMENU_MUSIC\ncall AudioController pause\ncall AudioController resume");
+		Assert.DoesNotContain("music_main", Shell.Execute("screen"));
+	}
+
+	[Fact]
 	public void EscapeAsksToExitAndNoKeepsTheMenu()
 	{
 		BootPastBonus();

@@ -121,6 +121,17 @@ public class TeamManageTest : Booted
 	}
 
 	[Fact]
+	public void TheUpgradePageOpensOnTheStarPlayerWithHisCoachValues()
+	{
+		// Team 1's star is its second player.
+		GameData.CardsCount[1] = 1;
+		GameData.CoachAdd[1, 0] = 5;
+		Open("call UICard OnClick");
+		Assert.Equal(Color.white, ui.spriteNums[1].color);
+		Assert.Equal("+5", ui.labelValues_coach[0].text);
+	}
+
+	[Fact]
 	public void ABallAndAKitUnlockedForTheirPriceAreChosenAndUsedInTheNextMatch()
 	{
 		GameData.CardsCount[0] = 1;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -109,6 +110,23 @@ public class TutorialTest : Booted
 		Assert.DoesNotContain("labelTitle", Shell.Execute("screen"));
 		Do("click BTN_UIMAINMENU_QUICKPLAY\nwait 1");
 		Assert.Equal(2, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void TheRealGamePaysTheCoinsItsRewardRowsShow()
+	{
+		TutorialController.preTutorialType = TutorialType.Game_RealGame;
+		Boot();
+		UIChooseMode.gameMode = GameMode.QUICKPLAY;
+		Application.LoadLevel(4);
+		Engine.Frame();
+		for(int i = 0; i < 100 && !Court.instance.isInState(CourtStateOver.getInstance()); i++) {
+			Engine.Run(5);
+		}
+		Engine.Run(3);
+		int coins = Platform.getCoinCount();
+		Do("click BTN_UIGAME_RESUME\nwait 8");
+		Assert.Equal(coins + UIGame.instance.labelCount.Where(l => l.gameObject.activeInHierarchy).Sum(l => int.Parse(l.text)), Platform.getCoinCount());
 	}
 
 	[Fact]
