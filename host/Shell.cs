@@ -61,8 +61,11 @@ public static class Shell
 				Engine.Frame();
 				return "";
 			case "call":
+				// OBJECT#N is the Nth shown object of that name or type, for the copies of one prefab.
+				string[] named = words[1].Split('#');
 				Component target = Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Component>())
-					.First(c => (c.gameObject.name == words[1] || c.GetType().Name == words[1]) && Method(c, words[2], words.Length - 3) != null);
+					.Where(c => (c.gameObject.name == named[0] || c.GetType().Name == named[0]) && Method(c, words[2], words.Length - 3) != null)
+					.ElementAt(named.Length > 1 ? int.Parse(named[1]) - 1 : 0);
 				MethodInfo method = Method(target, words[2], words.Length - 3);
 				object[] values = method.GetParameters().Select((p, i) => Convert(words[i + 3], p.ParameterType)).ToArray();
 				Call(target, words[2], values);
@@ -130,6 +133,11 @@ public static class Shell
 		return System.Convert.ChangeType(word, type, System.Globalization.CultureInfo.InvariantCulture);
 	}
 
+	static string Place(Vector3 position)
+	{
+		return string.Format(System.Globalization.CultureInfo.InvariantCulture, "x {0:0.0} z {1:0.0}", position.x, position.z);
+	}
+
 	static string Print()
 	{
 		StringBuilder text = new StringBuilder();
@@ -148,6 +156,10 @@ public static class Shell
 			Court court = Court.instance;
 			text.AppendLine("match: " + court.teamUser.Score + " - " + court.teamComputer.Score + ", quarter " + court.quarter_num
 				+ ", clock " + court.quarter_timeRemaining.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture));
+			// What the 3D view shows: where the user's player and the ball are, and who holds it.
+			Player holder = court.teamUser.players.Concat(court.teamComputer.players).FirstOrDefault(p => p.isBallInHand());
+			text.AppendLine("you: " + court.teamUser.player_control.playerType + " at " + Place(court.teamUser.player_control.getPosition())
+				+ "; ball " + (holder == null ? "loose at " + Place(Ball.instance.getPosition()) : "held by " + holder.teamType + " " + holder.playerType + " at " + Place(holder.getPosition())));
 		}
 		return text.ToString().TrimEnd();
 	}

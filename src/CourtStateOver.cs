@@ -25,6 +25,8 @@ public class CourtStateOver : AbstractCourtState
         base.enter(owner);
         CourtStatePlaying.lockControls(true);
         Instance<AudioController>.instance.play(AudioType.Sound_whistle);
+        // The last period's score counts toward the best quarter too (the QUARTERSCORE mission).
+        owner.resetQuarterTime();
         for (int i = 0; i < 5; i++)
         {
             owner.teamUser.getPlayer(i).AI.do_idle();

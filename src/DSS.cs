@@ -11,9 +11,17 @@ public static class DSS
     static readonly float[] dunkArea = { 1.7f, 3.2f, 1.1f, 2.5f, 1.1f, 2.5f, 3.9f, 4.6f, 3.4f, 4.2f, 4.7f, 5.3f, 3.9f, 4.6f, 3.3f, 4f };
     static readonly float[] layupArea = { 2f, 4.9f, 1.5f, 4f, 1.5f, 3f, 1.5f, 4f, 2f, 5.5f };
 
+    /// <summary>
+    /// The player's ratings, with what his coach has trained.
+    /// </summary>
     static int[] data(Player player)
     {
-        return player.teamType == TeamType.USER ? Instance<Court>.instance.teamUserData : Instance<Court>.instance.teamComData;
+        int[] d = new int[8];
+        for (int i = 0; i < 8; i++)
+        {
+            d[i] = player.getData(i);
+        }
+        return d;
     }
 
     static float distanceToBasket(Player player)

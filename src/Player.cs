@@ -341,7 +341,7 @@ public class Player : MonoBehaviour
     /// The team's ratings at its level (GameHelper.getData: 0 speed, 1 shoot, 2 three, 3 pass,
     /// 4 steal, 5 block, 6 rebound, 7 physical); a user's player adds what his coach trained.
     /// </summary>
-    int getData(int index)
+    public int getData(int index)
     {
         if (teamType == TeamType.USER)
         {

@@ -97,10 +97,9 @@ public class PlayerStateBehavior_Defense_Back : AbstractPlayerStateBehavior {
 
 		owner.LookAt(MathHelper.setY(owner.getParaPlayerPositon(),0));
 
-		// The charging check runs once on entry; the fouling team comes from whoFoul, not from the
-		// owner.
+		// The charging check runs once on entry; the event names the player whoFoul calls.
 		if(DSS.IsChargingFoul(owner.paraPlayer, owner)) {
-			Instance<UIGame>.instance.show_event((owner.teamType == TeamType.USER), owner.number, "Charging Foul");
+			Instance<UIGame>.instance.show_event((DSS.whoFoul(owner, owner.paraPlayer).teamType == TeamType.USER), DSS.whoFoul(owner, owner.paraPlayer).number, "Charging Foul");
 			Instance<Court>.instance.do_foul(FoulType.CHARGING, DSS.whoFoul(owner, owner.paraPlayer).teamType);
 		}
 	}

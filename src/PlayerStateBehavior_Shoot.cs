@@ -211,18 +211,17 @@ public class PlayerStateBehavior_Shoot : AbstractPlayerStateBehavior
 				}
 			} else if (owner.heightType == HeightType.SMALL) {
 			
-				// Small players do the opposite, rising during the shot. They use setY rather than
-				// setOffestY, so the height is set to ±0.02 instead of stepped.
+				// Small players do the opposite, rising during the shot.
 				if (Instance<Ball>.instance.isInState (BallState_Shoot.getInstance ())) {
 					if (owner.myTransform.position.y < Global.HeightOffest_Small) {
 					
-						owner.myTransform.position = MathHelper.setY (owner.getPosition (), 0.02f);
+						owner.myTransform.position = MathHelper.setOffestY (owner.getPosition (), 0.02f);
 					}
 				} else {
 					if (owner.myTransform.position.y > -Global.HeightOffest_Small) {
 
 						if (owner.trans_RightHand.position.y < Global.posBallIn_Left_Basketry.y - 0.2f) {
-							owner.myTransform.position = MathHelper.setY (owner.getPosition (), -0.02f);
+							owner.myTransform.position = MathHelper.setOffestY (owner.getPosition (), -0.02f);
 						}
 					}
 				}

@@ -44,7 +44,8 @@ public class TeamUser : Team
         }
         Player player = player_control;
         MyJoystick joystick = Instance<UIGame>.instance.joystick;
-        Vector3 dir = new Vector3(-joystick.y, 0, joystick.x);
+        // The camera stands on the -x side looking +x: screen right is -z, screen up is +x.
+        Vector3 dir = new Vector3(joystick.y, 0, -joystick.x);
         bool isFree = player.isInState(PlayerStateBehavior_Idle.getInstance()) || player.isInState(PlayerStateBehavior_Run.getInstance()) || player.isInState(PlayerStateBehavior_Defense.getInstance());
         if (player.isBallInHand())
         {

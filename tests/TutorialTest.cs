@@ -44,7 +44,7 @@ public class TutorialTest : Booted
 	{
 		for(int i = 0; i < 300 && !until(); i++) {
 			Vector3 d = (target() - Court.instance.teamUser.player_control.getPosition()).normalized;
-			Do("joystick " + d.z + " " + -d.x);
+			Do("joystick " + -d.z + " " + d.x);
 		}
 		Do("release");
 	}
