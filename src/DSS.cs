@@ -24,6 +24,13 @@ public static class DSS
         return d;
     }
 
+    /// <summary>
+    /// The tutorial's guided steps (before its real game) go as shown: passes arrive and are never cut
+    /// out, shots score, the user's reaches take the ball, the computer's blocks never work. Its flow
+    /// waits on that: the pass step on the user's catch, the shoot step on the computer's inbound.
+    /// </summary>
+    static bool isGuided => !GameData.IsFinishTutorial && TutorialController.preTutorialType != TutorialType.Game_RealGame;
+
     static float distanceToBasket(Player player)
     {
         Vector3 basket = player.getOffenseDirection() == OffenseDirection.LEFT ? Global.posBallIn_Left_Ground : Global.posBallIn_Right_Ground;
@@ -35,7 +42,7 @@ public static class DSS
     /// </summary>
     public static bool IsPassSuccess(float distance, int data_pass)
     {
-        return MathHelper.isInPercent(Mathf.Clamp(85 + data_pass * 0.15f - distance * 0.5f, 70, 99));
+        return isGuided || MathHelper.isInPercent(Mathf.Clamp(85 + data_pass * 0.15f - distance * 0.5f, 70, 99));
     }
 
     /// <summary>
@@ -73,7 +80,7 @@ public static class DSS
             }
         }
         Instance<Ball>.instance.shootPercent = (int)percent;
-        return MathHelper.isInPercent(percent);
+        return isGuided || MathHelper.isInPercent(percent);
     }
 
     /// <summary>
@@ -82,7 +89,7 @@ public static class DSS
     /// </summary>
     public static bool IsStealSuccess(Player player, int data_steal, bool isPass)
     {
-        return MathHelper.isInPercent(data_steal * (isPass ? 0.1f : 0.4f));
+        return isGuided ? player.teamType == TeamType.USER && !isPass : MathHelper.isInPercent(data_steal * (isPass ? 0.1f : 0.4f));
     }
 
     /// <summary>
@@ -100,7 +107,7 @@ public static class DSS
     public static bool IsBlockSuccess(Player player)
     {
         Player shooter = Instance<Ball>.instance.shoot_player;
-        if (Vector3.Distance(player.getPosition(), shooter.getPosition()) > 2)
+        if (isGuided || Vector3.Distance(player.getPosition(), shooter.getPosition()) > 2)
         {
             return false;
         }

@@ -65,8 +65,11 @@ public class TutorialController : MonoBehaviour
                 ui.showTutorialHandClickShoot();
                 break;
             case TutorialType.Game_Steal:
-                // The catcher's AI is stopped for this step: it waits dribbling on the spot.
-                Instance<Court>.instance.teamComputer.getPlayer_ControlBall().do_dribble_stay();
+                // The catcher's AI is stopped for this step: it waits dribbling on the spot, and the
+                // user takes his marker, whom the defense AI keeps within reach while the stick is free.
+                Player holder = Instance<Court>.instance.teamComputer.getPlayer_ControlBall();
+                holder.do_dribble_stay();
+                Instance<Court>.instance.teamUser.player_control = holder.paraPlayer;
                 showHint("Move close to the ball handler and tap SHOOT to steal", true, false, true);
                 ui.showTutorialHandDragJoystick();
                 break;
@@ -112,10 +115,21 @@ public class TutorialController : MonoBehaviour
 
     /// <summary>
     /// The move step lasts until the user has run with the ball for 2 s, then asks for the pass.
+    /// In the steal step a reach that missed locks the joystick: the marker's AI then walks him up
+    /// to the ball handler for the next tap.
     /// </summary>
     void Update()
     {
-        if (preTutorialType == TutorialType.Game_Move && Instance<Court>.instance.teamUser.player_control.isInState(PlayerStateBehavior_Dribble_Run.getInstance()))
+        if (preTutorialType != TutorialType.Game_Move && preTutorialType != TutorialType.Game_Steal)
+        {
+            return;
+        }
+        Player player = Instance<Court>.instance.teamUser.player_control;
+        if (player.isInState(PlayerStateBehavior_Defense.getInstance()) && player.AI.isInState(PlayerAIState_Idle.getInstance()))
+        {
+            player.AI.do_defense_defense();
+        }
+        if (preTutorialType == TutorialType.Game_Move && player.isInState(PlayerStateBehavior_Dribble_Run.getInstance()))
         {
             timeMoving += Time.deltaTime;
             if (timeMoving > 2)

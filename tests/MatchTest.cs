@@ -8,8 +8,6 @@ public class MatchTest : Booted
 	void StartMatch()
 	{
 		GameData.IsFinishTutorial = true;
-		// As at a fresh start: the tutorial tests leave their last step set.
-		TutorialController.preTutorialType = TutorialType.Main_Welcome;
 		Boot();
 		UIChooseMode.gameMode = GameMode.QUICKPLAY;
 		Application.LoadLevel(4);

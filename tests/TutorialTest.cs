@@ -10,18 +10,6 @@ public class TutorialTest : Booted
 {
 	string output = "";
 
-	public TutorialTest()
-	{
-		TutorialController.preTutorialType = TutorialType.Main_Welcome;
-		TutorialController.willShowEnd = false;
-		UIMain.willShowWidgetType = WidgetType_Main.MAIN;
-		// The teams and clock a new start has (the tutorial match takes them as they are).
-		UIChooseTeam.indexInTeamData_User = 7;
-		UIChooseTeam.indexInTeamData_Com = 28;
-		UIChooseTeam.comLevel = 1;
-		UIChooseClothe.quarter_time = 60;
-	}
-
 	string Hint => UIGame.instance.labelTutorial.gameObject.activeInHierarchy ? UIGame.instance.labelTutorial.text : "";
 
 	void Do(string commands)
