@@ -26,8 +26,9 @@ public static class DSS
 
     /// <summary>
     /// The tutorial's guided steps (before its real game) go as shown: passes arrive and are never cut
-    /// out, shots score, the user's reaches take the ball, the computer's blocks never work. Its flow
-    /// waits on that: the pass step on the user's catch, the shoot step on the computer's inbound.
+    /// out, shots score, the user's reaches take the ball, the computer's blocks never work nor foul
+    /// (a foul's free throws would wait while the tutorial ignores the foul). Its flow waits on that:
+    /// the pass step on the user's catch, the shoot step on the computer's inbound.
     /// </summary>
     static bool isGuided => !GameData.IsFinishTutorial && TutorialController.preTutorialType != TutorialType.Game_RealGame;
 
@@ -116,7 +117,7 @@ public static class DSS
 
     public static bool IsBlockFoul(Player player_shoot, Player player_block)
     {
-        return MathHelper.isInPercent(15 + (data(player_shoot)[7] - data(player_block)[7]) * 0.2f);
+        return !isGuided && MathHelper.isInPercent(15 + (data(player_shoot)[7] - data(player_block)[7]) * 0.2f);
     }
 
     /// <summary>
