@@ -65,7 +65,10 @@ public static class Shell
 				string[] named = words[1].Split('#');
 				Component target = Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Component>())
 					.Where(c => (c.gameObject.name == named[0] || c.GetType().Name == named[0]) && Method(c, words[2], words.Length - 3) != null)
-					.ElementAt(named.Length > 1 ? int.Parse(named[1]) - 1 : 0);
+					.ElementAtOrDefault(named.Length > 1 ? int.Parse(named[1]) - 1 : 0);
+				if(target == null) {
+					return "error: no shown " + words[1] + " has a method " + words[2] + " taking " + (words.Length - 3) + " values";
+				}
 				MethodInfo method = Method(target, words[2], words.Length - 3);
 				object[] values = method.GetParameters().Select((p, i) => Convert(words[i + 3], p.ParameterType)).ToArray();
 				Call(target, words[2], values);
