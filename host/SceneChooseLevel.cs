@@ -15,8 +15,8 @@ public static class SceneChooseLevel
 		// The level item prefab Awake clones 40 times; as a prefab it is not in the scene itself.
 		ui.ojLevelItem.AddComponent<LevelItem>();
 		ui.ojLevelItem.SetActive(false);
-		ui.cardOpponent = Child<UICard>(ui.widgetLevelQuest.transform, "cardOpponent");
-		ui.cards_ChooseTeam = Enumerable.Range(0, 4).Select(i => Child<UICard>(ui.widgetChooseTeam.transform, "cards_ChooseTeam" + i)).ToArray();
+		ui.cardOpponent = Scenes.Child<UICard>(ui.widgetLevelQuest.transform, "cardOpponent");
+		ui.cards_ChooseTeam = Enumerable.Range(0, 4).Select(i => Scenes.Child<UICard>(ui.widgetChooseTeam.transform, "cards_ChooseTeam" + i)).ToArray();
 		Engine.Placeholder(ui, "labelQusets", 3);
 		Engine.Placeholder(ui, "spriteStars", 3);
 		Engine.Placeholder(ui, "textureMiddleLines", 3);
@@ -33,12 +33,6 @@ public static class SceneChooseLevel
 		Parent(ui, ui.widgetChooseTeam.transform, "labelLocation");
 	}
 
-	static T Child<T>(Transform parent, string name) where T : Component
-	{
-		GameObject child = new GameObject(name);
-		child.transform.parent = parent;
-		return child.AddComponent<T>();
-	}
 
 	/// <summary>
 	/// Moves the objects of the named fields (or of each element of an array field) under parent.

@@ -15,9 +15,9 @@ public static class SceneChooseMode
 		Scenes.Common();
 		UIChooseMode ui = Scenes.Root<UIChooseMode>("UIChooseMode");
 		// The screen's own dialog, hidden until the screen shows it.
-		ui.dialog = Child<UIDialog>(ui.transform, "UIDialog_Mode");
+		ui.dialog = Scenes.Child<UIDialog>(ui.transform, "UIDialog_Mode");
 		ui.dialog.gameObject.SetActive(false);
-		ui.cards_ChooseTeam = Enumerable.Range(0, 4).Select(i => Child<UICard>(ui.widgetChooseTeam.transform, "cards_ChooseTeam" + i)).ToArray();
+		ui.cards_ChooseTeam = Enumerable.Range(0, 4).Select(i => Scenes.Child<UICard>(ui.widgetChooseTeam.transform, "cards_ChooseTeam" + i)).ToArray();
 		ui.labelLocation.text = Global.str_location[0];
 		Engine.Placeholder(ui, "textureTitles", 6);
 		foreach(string field in new[] { "textureModes", "textureCup", "spriteInfoBg", "spriteCupCount", "labelCupCount", "btnInfo", "labelModeInfo", "btnModeCost" }) {
@@ -52,15 +52,9 @@ public static class SceneChooseMode
 			"labelMiddleScore_world", "labelRightScore_world", "textureLogosLeft_world", "textureLogosMiddle_world", "textureLogosRight_world");
 		Parent(ui, ui.widgetFinals.transform, "texture_Finals", "labelSocre_Finals", "labelRate_Finals", "labelName_Finals", "labelLevel_Finals", "labelDot_Finals");
 		Parent(ui, ui.dialog.btnYes.transform, "labelYes");
-		Parent(ui, Child<Transform>(ui.dialog.btnYes.transform, "UnlockCost"), "labelUnlockCost");
+		Parent(ui, Scenes.Child<Transform>(ui.dialog.btnYes.transform, "UnlockCost"), "labelUnlockCost");
 	}
 
-	static T Child<T>(Transform parent, string name) where T : Component
-	{
-		GameObject child = new GameObject(name);
-		child.transform.parent = parent;
-		return typeof(T) == typeof(Transform) ? (T)(Component)child.transform : child.AddComponent<T>();
-	}
 
 	/// <summary>
 	/// Moves the objects of the named fields (or of each element of an array field) under parent.

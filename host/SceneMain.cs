@@ -21,9 +21,9 @@ public static class SceneMain
 		for(int i = 0; i < 17; i++) {
 			ui.achievementItems[i].index = i;
 		}
-		ui.adButton = Child<ADButton>(ui.widgetAchievement, "adButton");
+		ui.adButton = Scenes.Child<ADButton>(ui.widgetAchievement, "adButton");
 		ui.dailyBonusItems = Children<DailyBonusItem>(ui.widgetDailyBonus, "dailyBonusItems", 28);
-		ui.card_Open1 = Child<UICard>(ui.ojOpen1.transform, "card_Open1");
+		ui.card_Open1 = Scenes.Child<UICard>(ui.ojOpen1.transform, "card_Open1");
 		ui.card_Open2 = Children<UICard>(ui.ojOpen2.transform, "card_Open2", 10);
 		Engine.Placeholder(ui, "textureOpenPackageCoin_Advance", 10);
 		Engine.Placeholder(ui, "labelOpenPackageCoin", 10);
@@ -34,9 +34,9 @@ public static class SceneMain
 		Parent(ui, ui.widgetPackage, "labelNormalPackageCount", "labelAdvancePackageCount", "btnNormalPackage", "btnAdvancePackage",
 			"textureTween_Normal", "textureTween_Advance", "textureTween_My", "labelTip");
 		Parent(ui, ui.widgetPackage_Open, "ojOpen1", "ojOpen2", "btnSkip");
-		Parent(ui, Child<UIWidget>(ui.widgetPackage_Open, "MyPackage"), "labelPackageRemainCardCount");
+		Parent(ui, Scenes.Child<UIWidget>(ui.widgetPackage_Open, "MyPackage"), "labelPackageRemainCardCount");
 		Parent(ui, ui.ojOpen1.transform, "labelName", "labelLevel", "labelRate", "spriteUpgradeTag", "textureOpenPackageCoin", "textureOpenPackageEffect");
-		Parent(ui, Child<UIWidget>(ui.ojOpen1.transform, "CardCount"), "spriteCardCountProgress", "lableCardCount");
+		Parent(ui, Scenes.Child<UIWidget>(ui.ojOpen1.transform, "CardCount"), "spriteCardCountProgress", "lableCardCount");
 		Parent(ui, ui.ojOpen2.transform, "textureOpenPackageCoin_Advance", "labelOpenPackageCoin");
 		Parent(ui, ui.widgetSetting, "widgetSetting_Small", "widgetCredits", "labelSettingTitle");
 		Parent(ui, ui.widgetSetting_Small, "toggleMusicTag", "toggleSoundTag", "toggleNotificationTag");
@@ -44,16 +44,10 @@ public static class SceneMain
 		Parent(ui, ui.widgetExit, "btnExits", "labelExit");
 	}
 
-	static T Child<T>(Component parent, string name) where T : Component
-	{
-		GameObject child = new GameObject(name);
-		child.transform.parent = parent.transform;
-		return child.AddComponent<T>();
-	}
 
 	static T[] Children<T>(Component parent, string name, int size) where T : Component
 	{
-		return Enumerable.Range(0, size).Select(i => Child<T>(parent, name + i)).ToArray();
+		return Enumerable.Range(0, size).Select(i => Scenes.Child<T>(parent, name + i)).ToArray();
 	}
 
 	/// <summary>

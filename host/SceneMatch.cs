@@ -35,8 +35,8 @@ public static class SceneMatch
 
 		UIGame ui = Scenes.Root<UIGame>("UIGame");
 		ui.joystick = ui.gameObject.AddComponent<MyJoystick>();
-		ui.card_user = Child<UICard>(ui.widgetGameOver.transform, "card_user");
-		ui.card_com = Child<UICard>(ui.widgetGameOver.transform, "card_com");
+		ui.card_user = Scenes.Child<UICard>(ui.widgetGameOver.transform, "card_user");
+		ui.card_com = Scenes.Child<UICard>(ui.widgetGameOver.transform, "card_com");
 		ui.dialog = Engine.Objects.First(o => o.name == "UIDialog").GetComponent<UIDialog>();
 		Engine.Placeholder(ui, "textureTitles", 3);
 		foreach(string field in new[] { "labelDataUser", "labelDataCom" }) {
@@ -49,8 +49,8 @@ public static class SceneMatch
 			Engine.Placeholder(ui, field, 7);
 		}
 		// Each panel holds what the code shows with it.
-		Parent(ui, Child<Transform>(ui.widgetPlaying.transform, "EventUser"), "textureLogo_User_Event", "labelName_User_Event", "labelEvent_User", "labelNum_User");
-		Parent(ui, Child<Transform>(ui.widgetPlaying.transform, "EventCom"), "textureLogo_Com_Event", "labelName_Com_Event", "labelEvent_Com", "labelNum_Com");
+		Parent(ui, Scenes.Child<Transform>(ui.widgetPlaying.transform, "EventUser"), "textureLogo_User_Event", "labelName_User_Event", "labelEvent_User", "labelNum_User");
+		Parent(ui, Scenes.Child<Transform>(ui.widgetPlaying.transform, "EventCom"), "textureLogo_Com_Event", "labelName_Com_Event", "labelEvent_Com", "labelNum_Com");
 		Parent(ui, ui.widgetPlaying.transform, "spriteCountDown", "labelTutorial", "spriteTutorialBg", "spriteTutorialHand");
 		Parent(ui, ui.ojData.transform, "labelDataUser", "labelDataCom", "labeScoreUser_Data", "labeScoreCom_Data");
 		Parent(ui, ui.ojState.transform, "labeScoreUser_State", "labeScoreCom_State", "labelQuarter", "labelTime");
@@ -59,9 +59,9 @@ public static class SceneMatch
 		Parent(ui, ui.widgetGameOver.transform, "labeScoreUser_GameOver", "labeScoreCom_GameOver", "spriteWinOrLose", "textureTitleBg");
 		Parent(ui, ui.widgetReward.transform, "labelAchievement", "labelStatus", "labelCount", "labelRewardGem");
 		Parent(ui, ui.widgetQuarterEnd.transform, "spriteStar_QuarterEnd", "spriteLeftLine", "spriteRightLine", "spriteChangeEnds");
-		Parent(ui, Child<Transform>(ui.widgetQuarterEnd.transform, "Quarter"), "labelQuarter_QuarterEnd");
-		Parent(ui, Child<Transform>(ui.widgetQuarterEnd.transform, "User"), "labelScore_User_QuarterEnd", "textureLogo_User_QuarterEnd", "labelName_User_QuarterEnd");
-		Parent(ui, Child<Transform>(ui.widgetQuarterEnd.transform, "Com"), "labelScore_Com_QuarterEnd", "textureLogo_Com_QuarterEnd", "labelName_Com_QuarterEnd");
+		Parent(ui, Scenes.Child<Transform>(ui.widgetQuarterEnd.transform, "Quarter"), "labelQuarter_QuarterEnd");
+		Parent(ui, Scenes.Child<Transform>(ui.widgetQuarterEnd.transform, "User"), "labelScore_User_QuarterEnd", "textureLogo_User_QuarterEnd", "labelName_User_QuarterEnd");
+		Parent(ui, Scenes.Child<Transform>(ui.widgetQuarterEnd.transform, "Com"), "labelScore_Com_QuarterEnd", "textureLogo_Com_QuarterEnd", "labelName_Com_QuarterEnd");
 		ui.widgetGameOver.gameObject.SetActiveRecursively(false);
 		ui.widgetBg.gameObject.SetActiveRecursively(false);
 		ui.ojData.SetActiveRecursively(false);
@@ -96,7 +96,7 @@ public static class SceneMatch
 		Team team = Scenes.Root<T>(name);
 		team.players = new Player[5];
 		for(int i = 0; i < 5; i++) {
-			Player player = Child<Player>(team.transform, name + "_Player" + i);
+			Player player = Scenes.Child<Player>(team.transform, name + "_Player" + i);
 			player.trans_LeftHand.localPosition = new Vector3(-0.25f, 1.1f, 0.3f);
 			player.trans_RightHand.localPosition = new Vector3(0.25f, 1.1f, 0.3f);
 			player.trans_RootBone.localPosition = new Vector3(0, 1, 0);
@@ -105,12 +105,6 @@ public static class SceneMatch
 		return team;
 	}
 
-	static T Child<T>(Transform parent, string name) where T : Component
-	{
-		GameObject child = new GameObject(name);
-		child.transform.parent = parent;
-		return typeof(T) == typeof(Transform) ? (T)(Component)child.transform : child.AddComponent<T>();
-	}
 
 	/// <summary>
 	/// Moves the objects of the named fields (or of each element of an array field) under parent.

@@ -13,7 +13,7 @@ public static class SceneShop
 	{
 		Scenes.Common();
 		UIShop ui = Scenes.Root<UIShop>("UIShop");
-		ui.ADbutton = Child<ADButton>(ui.widgetCoin, "ADbutton");
+		ui.ADbutton = Scenes.Child<ADButton>(ui.widgetCoin, "ADbutton");
 		Engine.Placeholder(ui, "textureCoins", 6);
 		Engine.Placeholder(ui, "textureGems", 6);
 		Engine.Placeholder(ui, "texturePhysicals", 3);
@@ -22,7 +22,7 @@ public static class SceneShop
 		Engine.Placeholder(ui, "labelsInShop", 4);
 
 		// The six item buttons (ButtonID 87-92).
-		Transform[] slots = Enumerable.Range(0, 6).Select(i => Child<UIButton>(ui.widgetCoin, "item" + i).transform).ToArray();
+		Transform[] slots = Enumerable.Range(0, 6).Select(i => Scenes.Child<UIButton>(ui.widgetCoin, "item" + i).transform).ToArray();
 		Place(ui, slots, "textureCoinType", 6);
 		Place(ui, slots, "labelReward", 6);
 		// Every pack but the smallest removes the ads, so it carries the mark.
@@ -41,11 +41,11 @@ public static class SceneShop
 		for(int i = 0; i < 10; i++) {
 			// The two gem-priced S cards sit in the S section, hidden with it.
 			ui.spriteCardsBg[i].transform.parent = i < 8 ? ui.scroll_team.transform : ui.spriteRateS.transform;
-			ui.cards[i] = Child<UICard>(ui.spriteCardsBg[i], "cards" + i);
+			ui.cards[i] = Scenes.Child<UICard>(ui.spriteCardsBg[i], "cards" + i);
 		}
 
-		ui.dialog = Child<UIDialog>(ui, "dialog");
-		ui.cardBuy = Child<UICard>(ui.dialog, "cardBuy");
+		ui.dialog = Scenes.Child<UIDialog>(ui, "dialog");
+		ui.cardBuy = Scenes.Child<UICard>(ui.dialog, "cardBuy");
 		ui.labelLeft.transform.parent = ui.dialog.transform;
 		ui.labelOneCost.transform.parent = ui.dialog.btnNo.transform;
 		ui.spriteOneCost.transform.parent = ui.dialog.btnNo.transform;
@@ -54,12 +54,6 @@ public static class SceneShop
 		ui.dialog.gameObject.SetActive(false);
 	}
 
-	static T Child<T>(Component parent, string name) where T : Component
-	{
-		GameObject child = new GameObject(name);
-		child.transform.parent = parent.transform;
-		return child.AddComponent<T>();
-	}
 
 	/// <summary>
 	/// Gives the array field <paramref name="field"/> <paramref name="size"/> elements, element i in slot i.

@@ -37,7 +37,7 @@ public static class SceneTeamManage
 		Under(ui.scroll_team.transform, ui.widgetCollider, ui.widgetTeamManage_Team_Team, ui.widgetTeamManage_Team_BallClotheAction);
 		// The three card sections, each under its count label's parent.
 		foreach(UILabel label in new[] { ui.labelCount_East, ui.labelCount_West, ui.labelCount_Special }) {
-			Under(Child(ui.widgetTeamManage_Team_Team.transform, label.name.Replace("labelCount_", "")), label);
+			Under(Scenes.Child<Transform>(ui.widgetTeamManage_Team_Team.transform, label.name.Replace("labelCount_", "")), label);
 		}
 
 		// Thirteen slots shared by the action, kit and ball lists, each a button, its text, its
@@ -47,7 +47,7 @@ public static class SceneTeamManage
 			Engine.Placeholder(ui, field, 13);
 		}
 		for(int i = 0; i < 13; i++) {
-			Transform slot = Child(ui.widgetTeamManage_Team_BallClotheAction.transform, "slot" + i);
+			Transform slot = Scenes.Child<Transform>(ui.widgetTeamManage_Team_BallClotheAction.transform, "slot" + i);
 			Under(slot, slotFields.Select(f => ((Array)typeof(UITeamManage).GetField(f).GetValue(ui)).GetValue(i)).ToArray());
 		}
 		Under(ui.widgetTeamManage_Team_BallClotheAction.transform, ui.spriteEquipedTag);
@@ -58,14 +58,14 @@ public static class SceneTeamManage
 		Engine.Placeholder(ui, "labelCoachAdd", 4);
 		for(int i = 0; i < 5; i++) {
 			Engine.Placeholder(ui, "labelAbility" + (i + 1), 8);
-			Transform row = Child(ui.widgetTeamManage_Coach.transform, "coach" + i);
+			Transform row = Scenes.Child<Transform>(ui.widgetTeamManage_Coach.transform, "coach" + i);
 			Under(row, typeof(UITeamManage).GetField("labelAbility" + (i + 1)).GetValue(ui), ui.labelCost_Coach[2 * i], ui.labelCost_Coach[2 * i + 1],
 				ui.spriteCoin_Coach[2 * i], ui.spriteCoin_Coach[2 * i + 1]);
 		}
 		Under(ui.widgetTeamManage_Coach.transform, ui.labelCoachAdd);
 
 		// The upgrade page: the five players' numbers and the eight values.
-		ui.cardUpgrade = Child(ui.widgetUpgrade.transform, "cardUpgrade").gameObject.AddComponent<UICard>();
+		ui.cardUpgrade = Scenes.Child<Transform>(ui.widgetUpgrade.transform, "cardUpgrade").gameObject.AddComponent<UICard>();
 		foreach(string field in new[] { "labelNums", "spriteNums" }) {
 			Engine.Placeholder(ui, field, 5);
 		}
@@ -75,19 +75,13 @@ public static class SceneTeamManage
 		Under(ui.widgetUpgrade.transform, ui.labelNums, ui.spriteNums, ui.labelValues, ui.labelValues_add, ui.labelValues_coach,
 			ui.labelCost, ui.labelType, ui.spriteCost, ui.spriteTypeTage);
 
-		ui.cardUpGrade_Success = Child(ui.widgetUpgrade_Success.transform, "cardUpGrade_Success").gameObject.AddComponent<UICard>();
+		ui.cardUpGrade_Success = Scenes.Child<Transform>(ui.widgetUpgrade_Success.transform, "cardUpGrade_Success").gameObject.AddComponent<UICard>();
 		Under(ui.widgetUpgrade_Success.transform, ui.labelValues_success, ui.labelValues_add_success, ui.textureEffect);
 
 		Under(ui.widgetUnlock.transform, ui.labelUnlockThing, ui.spriteUnlockThing);
 		ui.widgetUnlock.gameObject.SetActive(false);
 	}
 
-	static Transform Child(Transform parent, string name)
-	{
-		GameObject child = new GameObject(name);
-		child.transform.parent = parent;
-		return child.transform;
-	}
 
 	/// <summary>
 	/// Moves each component or object, or each element of an array of them, under parent.

@@ -52,6 +52,17 @@ public static class Scenes
 	}
 
 	/// <summary>
+	/// A new child object of <paramref name="parent"/> carrying a new <typeparamref name="T"/> (its
+	/// transform when T is Transform).
+	/// </summary>
+	public static T Child<T>(Component parent, string name) where T : Component
+	{
+		GameObject child = new GameObject(name);
+		child.transform.parent = parent.transform;
+		return typeof(T) == typeof(Transform) ? (T)(Component)child.transform : child.AddComponent<T>();
+	}
+
+	/// <summary>
 	/// What every screen reaches: the sound, the coin bar and the dialog, which is returned.
 	/// </summary>
 	public static UIDialog Common()
