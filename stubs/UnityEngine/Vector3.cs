@@ -32,20 +32,10 @@ namespace UnityEngine
 		/// <summary>Unity's critically damped spring over Time.deltaTime.</summary>
 		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime)
 		{
-			float deltaTime = Time.deltaTime;
-			smoothTime = Math.Max(0.0001f, smoothTime);
-			float omega = 2f / smoothTime, k = omega * deltaTime;
-			float exp = 1f / (1f + k + 0.48f * k * k + 0.235f * k * k * k);
-			Vector3 change = current - target;
-			Vector3 temp = (velocity + omega * change) * deltaTime;
-			velocity = (velocity - omega * temp) * exp;
-			Vector3 output = target + (change + temp) * exp;
-			if (Dot(target - current, output - target) > 0)
-			{
-				velocity = zero;
-				return target;
-			}
-			return output;
+			// Each axis springs on its own.
+			return new Vector3(Mathf.SmoothDamp(current.x, target.x, ref velocity.x, smoothTime),
+				Mathf.SmoothDamp(current.y, target.y, ref velocity.y, smoothTime),
+				Mathf.SmoothDamp(current.z, target.z, ref velocity.z, smoothTime));
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
