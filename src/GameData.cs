@@ -46,6 +46,10 @@ public class GameData
     public static int CountOpenPackage = 0;
     public static int CurrentDay = 0;
     /// <summary>
+    /// The last day seen (yyyyMMdd, see Platform.isNextDayBonus), kept with CurrentDay.
+    /// </summary>
+    public static string BonusDay = "";
+    /// <summary>
     /// year * 12 + month of the month whose daily bonus cycle runs (see Platform.isNewMonth).
     /// </summary>
     public static int CurrentMonth = 0;

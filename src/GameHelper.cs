@@ -218,12 +218,13 @@ public static class GameHelper
     }
 
     /// <summary>
-    /// Seven of the teams that have a world cup kit (UIChooseClothe gives team i kit i - 14), in
-    /// random order.
+    /// Seven of the other teams that have a world cup kit (UIChooseClothe gives team i kit i - 14),
+    /// in random order; the user's is the one chosen in UIChooseMode.
     /// </summary>
     public static int[] getParaTeam_WorldCup()
     {
-        return pick(Enumerable.Range(14, LoadData.teamDatas.Length - 14));
+        int userTeam = Instance<UIChooseMode>.instance.chooseTeam;
+        return pick(Enumerable.Range(14, LoadData.teamDatas.Length - 14).Where(t => t != userTeam));
     }
 
     /// <summary>

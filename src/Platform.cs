@@ -56,17 +56,17 @@ public class Platform
     }
 
     /// <summary>
-    /// True on the first call of a day other than the day of the last call (PlayerPrefs
-    /// "BonusDay", yyyyMMdd).
+    /// True on the first call of a day other than the day of the last call (GameData.BonusDay,
+    /// saved with the day it moves to).
     /// </summary>
     public static bool isNextDayBonus()
     {
         string today = DateTime.Today.ToString("yyyyMMdd");
-        if (PlayerPrefs.GetString("BonusDay", "") == today)
+        if (GameData.BonusDay == today)
         {
             return false;
         }
-        PlayerPrefs.SetString("BonusDay", today);
+        GameData.BonusDay = today;
         return true;
     }
 

@@ -721,6 +721,14 @@ public class UIChooseMode : Instance<UIChooseMode>
     private int[] index = new int[4];
 
     /// <summary>
+    /// The team of the front card, the one chosen.
+    /// </summary>
+    public int chooseTeam
+    {
+        get { return cards_ChooseTeam[index[0]].indexInTeamData; }
+    }
+
+    /// <summary>
     /// Per-slot targets, in the same slot order as index: front, left, back, right.
     /// </summary>
     private static Vector3[] pos_texture = new Vector3[]

@@ -160,6 +160,21 @@ public class ChampionshipTest : Booted
 	}
 
 	[Fact]
+	public void TheWorldCupDrawsSevenTeamsOtherThanTheUsers()
+	{
+		GameData.IsUnLockMode[5] = true;
+		BootToModes();
+		Run("click BTN_UICHOOSEMODE_WORLD_COST\nclick BTN_UICHOOSEMODE_SELECTTEAM_LEFF");
+		for (int draw = 0; draw < 5; draw++)
+		{
+			Run("click BTN_UICHOOSEMODE_NEXT");
+			Assert.Equal(18, GameData.WorldCupTeam[GameData.UserIndexInWorldCup]);
+			Assert.Equal(8, GameData.WorldCupTeam.Distinct().Count());
+			Run("click BTN_UICHOOSEMODE_RESET\nclick BTN_DIALOG_YES\nclick BTN_UICHOOSEMODE_WORLD_COST");
+		}
+	}
+
+	[Fact]
 	public void SimulatedGamesFavourTheStrongerTeam()
 	{
 		int wins = Enumerable.Range(0, 1000).Count(i => GameHelper.SimulateNPCGameResult("B", "C", 3, 4, CardType.OFFENSE, CardType.OFFENSE));

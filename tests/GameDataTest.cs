@@ -64,7 +64,7 @@ public class GameDataTest : Booted
 	[Fact]
 	public void TheDailyBonusComesOnceADay()
 	{
-		PlayerPrefs.SetString("BonusDay", DateTime.Today.AddDays(-1).ToString("yyyyMMdd"));
+		GameData.BonusDay = DateTime.Today.AddDays(-1).ToString("yyyyMMdd");
 		Assert.True(Platform.isNextDayBonus());
 		Assert.False(Platform.isNextDayBonus());
 	}

@@ -37,6 +37,21 @@ public class MainMenuTest : Booted
 	}
 
 	[Fact]
+	public void ADayClosedUnclaimedIsOfferedAgainOnTheNextStart()
+	{
+		GameData.CurrentMonth = System.DateTime.Today.Year * 12 + System.DateTime.Today.Month;
+		GameData.IsGetCurrentDayBonus = true;
+		GameData.save();
+		PlayerPrefs.SetString("BonusDay", System.DateTime.Today.AddDays(-1).ToString("yyyyMMdd"));
+		for (int start = 0; start < 2; start++)
+		{
+			GameData.load();
+			Boot();
+			Assert.True(ui.widgetDailyBonus.gameObject.activeInHierarchy);
+		}
+	}
+
+	[Fact]
 	public void TimeBonusIsReadyAfterFiveMinutes()
 	{
 		BootPastBonus();
