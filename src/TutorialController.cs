@@ -4,7 +4,8 @@ using UnityEngine;
 /// Runs the guided first play: each do_tutorial step shows its hint and becomes preTutorialType.
 /// A step runs only when it is the current one or the one after it in the tutorial's order, so the
 /// states may call it on every catch or dribble. The card step, where a restart after the real
-/// game picks up, runs from any step.
+/// game picks up, runs from any step; the welcome runs again from a guided step left from the
+/// match's pause (any before the lay-up, whose match ends on its own).
 /// </summary>
 public class TutorialController : MonoBehaviour
 {
@@ -27,6 +28,7 @@ public class TutorialController : MonoBehaviour
         int step = System.Array.IndexOf(order, type) - System.Array.IndexOf(order, preTutorialType);
         // Any dribbler's run calls the lay-up step: it is the user's, after his steal.
         if (GameData.IsFinishTutorial || (step < 0 || step > 1) && type != TutorialType.Main_GetCard
+            && (type != TutorialType.Main_Welcome || step <= -System.Array.IndexOf(order, TutorialType.Game_LayUp))
             || type == TutorialType.Game_LayUp && !Instance<Court>.instance.teamUser.IsAnyOneControlBall())
         {
             return;
@@ -116,11 +118,11 @@ public class TutorialController : MonoBehaviour
     /// <summary>
     /// The move step lasts until the user has run with the ball for 2 s, then asks for the pass.
     /// In the steal step a reach that missed locks the joystick: the marker's AI then walks him up
-    /// to the ball handler for the next tap.
+    /// to the ball handler for the next tap. Outside a match (a step left from the pause) it does nothing.
     /// </summary>
     void Update()
     {
-        if (preTutorialType != TutorialType.Game_Move && preTutorialType != TutorialType.Game_Steal)
+        if (preTutorialType != TutorialType.Game_Move && preTutorialType != TutorialType.Game_Steal || Instance<Court>.instance == null)
         {
             return;
         }

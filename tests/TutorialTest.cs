@@ -118,6 +118,23 @@ public class TutorialTest : Booted
 	}
 
 	[Fact]
+	public void LeavingTheGuidedMatchFromItsPauseShowsTheWelcomeAgain()
+	{
+		Boot();
+		Do("click BTN_DIALOG_YES\nwait 1");
+		WaitFor(TutorialType.Game_JumpBall, 20);
+		// The steal step, whose reach frees PAUSE.
+		TutorialController.preTutorialType = TutorialType.Game_Steal;
+		UIGame.instance.isLockPauseBtn = false;
+		Do("click BTN_UIGAME_PAUSE\nclick BTN_UIGAME_QUIT\nclick BTN_DIALOG_NO\nwait 1");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Contains("label labelTitle: WELCOME", Shell.Execute("screen"));
+		Do("click BTN_DIALOG_YES\nwait 1");
+		WaitFor(TutorialType.Game_JumpBall, 20);
+		Assert.DoesNotContain("error", output);
+	}
+
+	[Fact]
 	public void OtherButtonsDoNothingDuringAStep()
 	{
 		Boot();
