@@ -8,11 +8,13 @@ public class SceneController
     public static int preLevel;
 
     /// <summary>
-    /// Saves the progress the screen left made, then loads scene level.
+    /// Saves the progress the screen left made, sets time running (a match's pause stops it), then
+    /// loads scene level.
     /// </summary>
     public static void loadNextScene(int level)
     {
         GameData.save();
+        Time.timeScale = 1;
         // The shop's own coin and gem buttons reload the shop: Back still leaves it.
         if (Application.loadedLevel != level)
         {
@@ -24,6 +26,7 @@ public class SceneController
     public static void backToPreScene()
     {
         GameData.save();
+        Time.timeScale = 1;
         Application.LoadLevel(preLevel);
     }
 }

@@ -52,6 +52,15 @@ public class QuickPlayTest : Booted
 	}
 
 	[Fact]
+	public void AMatchQuitFromItsPauseLeavesTimeRunningForTheNext()
+	{
+		Run("click BTN_UICHOOSETEAM_NEXT\nclick BTN_UICHOOSECLOTHE_NEXT\nwait 1.6\nclick BTN_UIGAME_PAUSE\nclick BTN_UIGAME_QUIT");
+		Assert.Equal(2, Application.loadedLevel);
+		Run("click BTN_UICHOOSETEAM_NEXT\nclick BTN_UICHOOSECLOTHE_NEXT\nwait 1.6");
+		Assert.Equal(4, Application.loadedLevel);
+	}
+
+	[Fact]
 	public void ArrowsTurnEachSideRoundItsTeams()
 	{
 		Turn("Right", "USER", 2);
