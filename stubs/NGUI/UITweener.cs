@@ -1,5 +1,5 @@
-// Stand-in for NGUI's UITweener: after its delay, runs from 0 to 1 over its duration in scaled time,
-// applies each step, then disables itself and calls its onFinished delegates.
+// Stand-in for NGUI's UITweener: after its delay, runs from 0 to 1 over its duration in unscaled time
+// (NGUI's default), applies each step, then disables itself and calls its onFinished delegates.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -34,7 +34,7 @@ public abstract class UITweener : MonoBehaviour
 
     protected void Update()
     {
-        time += Time.deltaTime;
+        time += Time.unscaledDeltaTime;
         if (time < delay) return;
         float f = duration > 0 ? Math.Min((time - delay) / duration, 1f) : 1f;
         if (method == Method.EaseIn) Apply(1f - MathF.Cos(f * MathF.PI / 2));

@@ -54,6 +54,7 @@ namespace UnityEngine
 			}
 			Time.frameCount++;
 			Time.realtime += Step;
+			Time.unscaledDeltaTime = Step;
 			float dt = Step * Time.timeScale;
 			Time.now += dt;
 			Time.deltaTime = dt;

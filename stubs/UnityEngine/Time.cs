@@ -7,6 +7,7 @@ namespace UnityEngine
 
 		public static float time => (float)now;
 		public static float deltaTime { get; internal set; }
+		public static float unscaledDeltaTime { get; internal set; }
 		public static float fixedDeltaTime { get; internal set; }
 		public static float timeScale { get; set; }
 		public static float realtimeSinceStartup => (float)realtime;
