@@ -29,7 +29,7 @@ public static class SceneMain
 		Engine.Placeholder(ui, "labelOpenPackageCoin", 10);
 
 		Parent(ui, ui.widgetMain, "spriteAchievementDot", "spriteMoreGamesDot", "spriteDailyBonusDot", "spriteTeamManageDot", "spriteShopDot",
-			"labelTimeBonus", "labelBonusAdd", "spriteTimeBonusCoin", "spriteTimeBonusDot", "btnLimitedTimeOffer", "ojHand");
+			"labelTimeBonus", "labelBonusAdd", "spriteTimeBonusCoin", "spriteTimeBonusDot", "btnLimitedTimeOffer");
 		Parent(ui, ui.widgetAchievement, "scrollview_achievement", "panelAchievemant");
 		Parent(ui, ui.widgetPackage, "labelNormalPackageCount", "labelAdvancePackageCount", "btnNormalPackage", "btnAdvancePackage",
 			"textureTween_Normal", "textureTween_Advance", "textureTween_My", "labelTip");
@@ -42,6 +42,10 @@ public static class SceneMain
 		Parent(ui, ui.widgetSetting_Small, "toggleMusicTag", "toggleSoundTag", "toggleNotificationTag");
 		Parent(ui, ui.widgetDailyBonus, "textureReward", "spriteReward", "btnClaim", "btnDialyBack", "labelClaim", "labelRewardThing", "labelRewardCount");
 		Parent(ui, ui.widgetExit, "btnExits", "labelExit");
+		// The panels the code shows on demand start hidden, and so does the tutorial's hand beside them.
+		foreach(Component hidden in new Component[] { ui.widgetAchievement, ui.widgetPackage, ui.widgetPackage_Open, ui.widgetSetting, ui.widgetDailyBonus, ui.widgetExit, ui.ojHand }) {
+			hidden.gameObject.SetActive(false);
+		}
 	}
 
 
