@@ -41,7 +41,7 @@ public static class SceneTeamManage
 		}
 
 		// Thirteen slots shared by the action, kit and ball lists, each a button, its text, its
-		// lock, its price and its icon.
+		// lock, its price (a label on its coin sprite) and its icon.
 		string[] slotFields = { "spriteBallBtns", "labelBallBtns", "labelBallBtnsCost", "spriteBallBtnsLock", "spriteBallBtnsCost", "spriteBallClotheAction" };
 		foreach(string field in slotFields) {
 			Engine.Placeholder(ui, field, 13);
@@ -49,10 +49,12 @@ public static class SceneTeamManage
 		for(int i = 0; i < 13; i++) {
 			Transform slot = Scenes.Child<Transform>(ui.widgetTeamManage_Team_BallClotheAction.transform, "slot" + i);
 			Under(slot, slotFields.Select(f => ((Array)typeof(UITeamManage).GetField(f).GetValue(ui)).GetValue(i)).ToArray());
+			Under(ui.spriteBallBtnsCost[i].transform, ui.labelBallBtnsCost[i]);
 		}
 		Under(ui.widgetTeamManage_Team_BallClotheAction.transform, ui.spriteEquipedTag);
 
-		// Five coach rows of eight stats, each with its coin and gem prices (2i and 2i + 1).
+		// Five coach rows of eight stats, each with its coin and gem prices (2i and 2i + 1): training
+		// costs 300 coins or 3 gems, which the code never writes.
 		Engine.Placeholder(ui, "labelCost_Coach", 10);
 		Engine.Placeholder(ui, "spriteCoin_Coach", 10);
 		Engine.Placeholder(ui, "labelCoachAdd", 4);
@@ -61,6 +63,8 @@ public static class SceneTeamManage
 			Transform row = Scenes.Child<Transform>(ui.widgetTeamManage_Coach.transform, "coach" + i);
 			Under(row, typeof(UITeamManage).GetField("labelAbility" + (i + 1)).GetValue(ui), ui.labelCost_Coach[2 * i], ui.labelCost_Coach[2 * i + 1],
 				ui.spriteCoin_Coach[2 * i], ui.spriteCoin_Coach[2 * i + 1]);
+			ui.labelCost_Coach[2 * i].text = "300";
+			ui.labelCost_Coach[2 * i + 1].text = "3";
 		}
 		Under(ui.widgetTeamManage_Coach.transform, ui.labelCoachAdd);
 
@@ -77,6 +81,7 @@ public static class SceneTeamManage
 
 		ui.cardUpGrade_Success = Scenes.Child<Transform>(ui.widgetUpgrade_Success.transform, "cardUpGrade_Success").gameObject.AddComponent<UICard>();
 		Under(ui.widgetUpgrade_Success.transform, ui.labelValues_success, ui.labelValues_add_success, ui.textureEffect);
+		ui.widgetUpgrade_Success.gameObject.SetActive(false);
 
 		Under(ui.widgetUnlock.transform, ui.labelUnlockThing, ui.spriteUnlockThing);
 		ui.widgetUnlock.gameObject.SetActive(false);
