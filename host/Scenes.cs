@@ -73,7 +73,10 @@ public static class Scenes
 			source.loop = true;
 		}
 		UIDialog dialog = Root<UIDialog>("UIDialog");
-		Root<UICoinGroup>("UICoinGroup").dialog = dialog;
+		UICoinGroup coinGroup = Root<UICoinGroup>("UICoinGroup");
+		coinGroup.dialog = dialog;
+		// The hearts' price sits on the dialog's YES button, which the code shows with it.
+		coinGroup.labelHeartCost.transform.parent = dialog.btnYes.transform;
 		return dialog;
 	}
 }
