@@ -55,6 +55,7 @@ public static class SceneMatch
 		Parent(ui, ui.ojData.transform, "labelDataUser", "labelDataCom", "labeScoreUser_Data", "labeScoreCom_Data");
 		Parent(ui, ui.ojState.transform, "labeScoreUser_State", "labeScoreCom_State", "labelQuarter", "labelTime");
 		Parent(ui, ui.ojQuest.transform, "labelQuest", "spriteQuestStars");
+		Parent(ui, ui.ojLeftBtn.transform, "labelBtnBack");
 		Parent(ui, ui.widgetPause.transform, "ojState", "ojQuest", "btnState", "btnData", "btnQuest", "labelData", "labelState", "labelBtnQuest");
 		Parent(ui, ui.widgetGameOver.transform, "labeScoreUser_GameOver", "labeScoreCom_GameOver", "spriteWinOrLose", "textureTitleBg");
 		Parent(ui, ui.widgetReward.transform, "labelAchievement", "labelStatus", "labelCount", "labelRewardGem");
