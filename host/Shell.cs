@@ -149,6 +149,9 @@ public static class Shell
 		foreach(UILabel label in shown.SelectMany(o => o.GetComponents<UILabel>()).Where(l => l.enabled && !string.IsNullOrEmpty(l.text))) {
 			text.AppendLine("label " + label.gameObject.name + ": " + label.text.Replace("\n", " / "));
 		}
+		foreach(UIToggle toggle in shown.SelectMany(o => o.GetComponents<UIToggle>()).Where(t => t.enabled)) {
+			text.AppendLine("toggle " + toggle.gameObject.name + ": " + toggle.value);
+		}
 		string[] widgets = shown.SelectMany(o => o.GetComponents<UIWidget>()).Where(w => w.enabled && !(w is UILabel))
 			.Select(w => w.gameObject.name).Distinct().ToArray();
 		text.AppendLine("shown: " + string.Join(", ", widgets));
