@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The clock has run out: the players walk to the bench, a shot already in the air may still count.
+/// The clock has run out: the players walk to the bench, a shot already in the air may still count,
+/// any other ball drops loose.
 /// After 2.5 s the match is over when the 4th quarter or an overtime ends without a tie; otherwise the
 /// quarter-end panel shows (the teams change ends at half time) and 3.5 s later the next period
 /// starts: an overtime with a jump ball, a quarter with an inbound for the team whose turn it is
@@ -44,7 +45,7 @@ public class CourtStateQuarterEnd : AbstractCourtState
     {
         base.update(owner);
         Ball ball = Instance<Ball>.instance;
-        if (ball.isInState(BallState_Rebound.getInstance()))
+        if (!ball.isInState(BallState_Shoot.getInstance()))
         {
             ball.do_idle();
         }

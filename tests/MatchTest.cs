@@ -207,6 +207,32 @@ public class MatchTest : Booted
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void APassInTheAirAtTheBuzzerLeavesTheNextQuarterItsInbound(bool isCaught)
+	{
+		StartMatch();
+		court.quarter_timeRemaining = 600;
+		// The computer's defenders never win the ball nor foul a reach. Passes over 8 m until one is
+		// to be caught, or one goes astray.
+		court.teamComData[4] = 0;
+		court.teamUserData[7] = -1000;
+		for(int i = 0; i < 20 && !(Ball.instance.isInState(BallState_Pass.getInstance()) && Ball.instance.isPassSuccess == isCaught); i++) {
+			UserBall().setPositon(new Vector3(0, 0, 3));
+			Run("click BTN_UIGAME_PASS");
+			Ball.instance.pass_player_catch_ball.setPositon(new Vector3(0, 0, 11));
+		}
+		Assert.True(Until(() => !Ball.instance.isInSomeOneHand, 3));
+		court.quarter_timeRemaining = 0.01f;
+		Assert.True(Until(() => In(CourtStateQuarterEnd.getInstance()), 1));
+		Assert.True(Ball.instance.isInState(BallState_Pass.getInstance()));
+		// The quarter-end panel, then the 2nd quarter's inbound, thrown in.
+		Assert.True(Until(() => In(CourtStatePlaying.getInstance()), 20));
+		Assert.Equal(2, court.quarter_num);
+		Assert.Empty(Engine.Errors);
+	}
+
 	[Fact]
 	public void TheAreasAndChancesGoByDistanceAndRating()
 	{
