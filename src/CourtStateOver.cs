@@ -25,8 +25,12 @@ public class CourtStateOver : AbstractCourtState
         base.enter(owner);
         CourtStatePlaying.lockControls(true);
         Instance<AudioController>.instance.play(AudioType.Sound_whistle);
-        // The last period's score counts toward the best quarter too (the QUARTERSCORE mission).
-        owner.resetQuarterTime();
+        // The last period's score counts toward the best quarter too (the QUARTERSCORE mission);
+        // the clocks stay as they stopped.
+        if (owner.quarterScore_Max < owner.teamUser.Score - owner.quarterScore)
+        {
+            owner.quarterScore_Max = owner.teamUser.Score - owner.quarterScore;
+        }
         for (int i = 0; i < 5; i++)
         {
             owner.teamUser.getPlayer(i).AI.do_idle();

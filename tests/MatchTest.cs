@@ -234,6 +234,23 @@ public class MatchTest : Booted
 	}
 
 	[Fact]
+	public void TheFinalWhistleLeavesTheClockAtZeroAndCountsTheLastQuarter()
+	{
+		StartMatch();
+		ComputerBall();
+		court.quarter_num = 4;
+		court.quarter_timeRemaining = 1;
+		Assert.True(Until(() => In(CourtStateQuarterEnd.getInstance()) && !Ball.instance.isInState(BallState_Shoot.getInstance()), 10));
+		string[] shotClock = { court.lableOffenseTime.text, court.lableOffenseTime.enabled.ToString() };
+		court.teamUser.Score = 30;
+		court.teamComputer.Score = 0;
+		Assert.True(Until(IsOver, 5));
+		Assert.Equal(new[] { "00:00", shotClock[0], shotClock[1] }, new[] { court.labelQuarterTime.text, court.lableOffenseTime.text, court.lableOffenseTime.enabled.ToString() });
+		Assert.Equal(30, court.quarterScore_Max);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void TheAreasAndChancesGoByDistanceAndRating()
 	{
 		StartMatch();
