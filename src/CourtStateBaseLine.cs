@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// An inbound from the baseline by Court.teamType_WillOffense at Court.posBaseLine: the offense
-/// player nearest the ball takes it there and throws it in to a teammate waiting for it, the others
-/// follow up the court, the defense picks up its men. BallState_BaseLine restarts play on the catch.
+/// An inbound by Court.teamType_WillOffense at Court.posBaseLine (a baseline, or where the ball went
+/// out): the offense player nearest the ball takes it there and throws it in to a teammate waiting
+/// for it, the others follow up the court, the defense picks up its men. BallState_BaseLine restarts
+/// play on the catch.
 /// </summary>
 public class CourtStateBaseLine : AbstractCourtState
 {

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The whistle (Referee does it). A block foul goes on to free throws; any other foul or violation
-/// stops play, leaves the ball loose and after 1.5 s gives it to the other team on its baseline.
+/// stops play, leaves the ball loose and after 1.5 s gives it to the other team on its baseline, or
+/// where the ball went out (Ball.pos_Out).
 /// </summary>
 public class CourtStateFoul : AbstractCourtState
 {
@@ -49,7 +50,7 @@ public class CourtStateFoul : AbstractCourtState
         else if (owner.stateMachine.timeInState > 1.5f)
         {
             TeamType teamType = owner.foulTeamType == TeamType.USER ? TeamType.COMPUTER : TeamType.USER;
-            owner.do_baseline(teamType, CourtStateBaseLine.getBaseLinePos(CourtStateBaseLine.getTeam(owner, teamType)));
+            owner.do_baseline(teamType, owner.foulType == FoulType.OUTSIDE ? Instance<Ball>.instance.pos_Out : CourtStateBaseLine.getBaseLinePos(CourtStateBaseLine.getTeam(owner, teamType)));
         }
     }
 }

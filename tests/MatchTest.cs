@@ -57,7 +57,8 @@ public class MatchTest : Booted
 	}
 
 	/// <summary>
-	/// The whistle, then the other team's inbound from under the basket it defends.
+	/// The whistle, then the other team's inbound from under the basket it defends, or from where
+	/// the ball went out.
 	/// </summary>
 	void AssertFoulGivesBall(FoulType foul, TeamType offense, string userEvent)
 	{
@@ -66,7 +67,7 @@ public class MatchTest : Booted
 		Assert.Equal(userEvent, UIGame.instance.labelEvent_User.text);
 		Assert.True(Until(() => In(CourtStateBaseLine.getInstance()), 2));
 		Assert.Equal(offense, court.teamType_WillOffense);
-		Assert.Equal(offense == TeamType.USER ? Global.posBaseLineLeft : Global.posBaseLineRight, court.posBaseLine);
+		Assert.Equal(foul == FoulType.OUTSIDE ? Ball.instance.pos_Out : offense == TeamType.USER ? Global.posBaseLineLeft : Global.posBaseLineRight, court.posBaseLine);
 	}
 
 	[Fact]
@@ -180,6 +181,11 @@ public class MatchTest : Booted
 			Run("click BTN_UIGAME_PASS");
 		}
 		AssertFoulGivesBall(FoulType.OUTSIDE, TeamType.COMPUTER, "Out Of Bound");
+		// Over the sideline, and thrown in from there.
+		Assert.Equal(8.3f, Ball.instance.pos_Out.x);
+		Assert.True(Until(() => Ball.instance.isInState(BallState_BaseLine.getInstance()), 10));
+		Assert.True(Ball.instance.isGetBall(Ball.instance.pos_Out));
+		Assert.True(Until(() => In(CourtStatePlaying.getInstance()), 5));
 		Assert.Empty(Engine.Errors);
 	}
 
