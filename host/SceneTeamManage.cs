@@ -85,6 +85,8 @@ public static class SceneTeamManage
 
 		Under(ui.widgetUnlock.transform, ui.labelUnlockThing, ui.spriteUnlockThing);
 		ui.widgetUnlock.gameObject.SetActive(false);
+		// The tutorial's hand, which the code shows where a step needs it.
+		ui.spriteHand.gameObject.SetActive(false);
 	}
 
 
