@@ -34,7 +34,7 @@ public class GameData
     public static bool[] IsUnlockBall = { true, false, false, false, false, false, false, false, false };
     public static int indexOfUseingBall = 0;
 
-    // Hearts and the unlimited-energy potion; times are seconds counted from the start of the month.
+    // Hearts and the unlimited-energy potion; times are seconds counted from 1 January 2000.
     public static int HeartCount = 10;
     public static int TimeLackOfHeart = 0;
     public static int TimeOfBuyPhysical = 0;

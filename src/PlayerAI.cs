@@ -15,7 +15,7 @@ public class PlayerAI
     public float time_Stop;
     public bool defense_rebound_is_toBall;
     /// <summary>
-    /// Where the offense states are taking the player.
+    /// Where the offense and after-inbound states are taking the player.
     /// </summary>
     public Vector3 targetPos;
 
@@ -564,11 +564,6 @@ public class PlayerAIState_AfterBaseLine : State<PlayerAI>
     }
 
 
-    /// <summary>
-    /// Shared by all players through the singleton and overwritten by each getTargetPos call.
-    /// </summary>
-    Vector3 targetPos;
-
     public override void enter(PlayerAI owner)
     {
         base.enter(owner);
@@ -588,9 +583,9 @@ public class PlayerAIState_AfterBaseLine : State<PlayerAI>
 
         if (owner.player.IsTeamCrossHalfCourt() == false)
         {
-            if (MathHelper.getSqrDistance(owner.player.getPosition(), targetPos) < 4)
+            if (MathHelper.getSqrDistance(owner.player.getPosition(), owner.targetPos) < 4)
             {
-                if (GameHelper.MoveTo(owner.player, targetPos, owner.player.getMoveSpeed(), false))
+                if (GameHelper.MoveTo(owner.player, owner.targetPos, owner.player.getMoveSpeed(), false))
                 {
                     // A lane gap along z under 1 or over 5 from the target player draws a new spot
                     // instead of settling.
@@ -613,7 +608,7 @@ public class PlayerAIState_AfterBaseLine : State<PlayerAI>
             }
             else
             {
-                if (GameHelper.MoveTo(owner.player, targetPos, owner.player.getMoveSpeed()))
+                if (GameHelper.MoveTo(owner.player, owner.targetPos, owner.player.getMoveSpeed()))
                 {
                     if (Mathf.Abs(owner.player.getPosition().z - (getTargetPlayer(owner).getPosition().z)) < 1 || Mathf.Abs(owner.player.getPosition().z - (getTargetPlayer(owner).getPosition().z)) > 5)
                     {
@@ -645,9 +640,9 @@ public class PlayerAIState_AfterBaseLine : State<PlayerAI>
     void getTargetPos(PlayerAI owner)
     {
         if (owner.player.getOffenseDirection() == OffenseDirection.RIGHT)
-            targetPos = new Vector3(Random.Range(-Global.rectCourt.height * 0.5f, Global.rectCourt.height * 0.5f), 0, getTargetPlayer(owner).getPosition().z - Random.Range(3, 5));
+            owner.targetPos = new Vector3(Random.Range(-Global.rectCourt.height * 0.5f, Global.rectCourt.height * 0.5f), 0, getTargetPlayer(owner).getPosition().z - Random.Range(3, 5));
         else
-            targetPos = new Vector3(Random.Range(-Global.rectCourt.height * 0.5f, Global.rectCourt.height * 0.5f), 0, getTargetPlayer(owner).getPosition().z + Random.Range(3, 5));
+            owner.targetPos = new Vector3(Random.Range(-Global.rectCourt.height * 0.5f, Global.rectCourt.height * 0.5f), 0, getTargetPlayer(owner).getPosition().z + Random.Range(3, 5));
     }
 
     /// <summary>

@@ -157,9 +157,9 @@ public class UICoinGroup : Instance<UICoinGroup>
     {
         if (GameData.TimeLackOfHeart > 0)
         {
-            // Seconds counted from the start of the month using day of month, hour, minute and
-            // second; this value is also what cost() stores in TimeLackOfHeart.
-            int timeNow = DateTime.Now.Day * 24 * 3600 + DateTime.Now.Hour * 3600 + DateTime.Now.Minute * 60 + DateTime.Now.Second;
+            // Seconds counted from 1 January 2000 using the day, hour, minute and second; this
+            // value is also what cost() stores in TimeLackOfHeart.
+            int timeNow = (DateTime.Today - new DateTime(2000, 1, 1)).Days * 24 * 3600 + DateTime.Now.Hour * 3600 + DateTime.Now.Minute * 60 + DateTime.Now.Second;
             timeOffest = Mathf.Abs(timeNow - GameData.TimeLackOfHeart);
             int addHeart = timeOffest / 900;
             if (addHeart >= 1)
@@ -215,7 +215,7 @@ public class UICoinGroup : Instance<UICoinGroup>
         if (GameData.TimeOfBuyPhysical > 0)
         {
             labelTime.gameObject.SetActiveRecursively(false);
-            int timeNow = DateTime.Now.Day * 24 * 3600 + DateTime.Now.Hour * 3600 + DateTime.Now.Minute * 60 + DateTime.Now.Second;
+            int timeNow = (DateTime.Today - new DateTime(2000, 1, 1)).Days * 24 * 3600 + DateTime.Now.Hour * 3600 + DateTime.Now.Minute * 60 + DateTime.Now.Second;
             timeOffest = Mathf.Abs(timeNow - GameData.TimeOfBuyPhysical);
             int hourOffset = timeOffest / 3600;
             int minuteOffset = timeOffest / 60 % 60;
@@ -362,7 +362,7 @@ public class UICoinGroup : Instance<UICoinGroup>
                 // now and its label is shown.
                 if (GameData.HeartCount == 9)
                 {
-					GameData.TimeLackOfHeart = DateTime.Now.Day * 24 * 3600 + DateTime.Now.Hour * 3600 + DateTime.Now.Minute * 60 + DateTime.Now.Second;
+					GameData.TimeLackOfHeart = (DateTime.Today - new DateTime(2000, 1, 1)).Days * 24 * 3600 + DateTime.Now.Hour * 3600 + DateTime.Now.Minute * 60 + DateTime.Now.Second;
                     labelTime.gameObject.SetActiveRecursively(true);
                 }
                 Instance<AudioController>.instance.play(AudioType.Sound_costgem);

@@ -262,7 +262,7 @@ public class UIGame : Instance<UIGame>
 
     public void show_gameover()
     {
-        if (currentWidget == widgetPause)
+        if (currentWidget == widgetGameOver)
         {
             return;
         }
@@ -317,8 +317,7 @@ public class UIGame : Instance<UIGame>
             Platform.showFullScreen(false);
         }
 
-        // These lifetime achievement totals are added each time this method runs past its early
-        // return.
+        // These lifetime achievement totals are added once a match, past the early return above.
         if (Court.isUserWin)
         {
             GameData.Achieve_Win++;

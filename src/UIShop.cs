@@ -581,7 +581,7 @@ public class UIShop : Instance<UIShop>
 				if (Instance<UICoinGroup>.instance.cost(Global.shopcost_physical[(int)id-87], CoinType.GEM))
 				{
 					//Note: this should be check before dialog animation showing
-					GameData.TimeOfBuyPhysical = System.DateTime.Now.Day * 24 * 3600 
+					GameData.TimeOfBuyPhysical = (System.DateTime.Today - new System.DateTime(2000, 1, 1)).Days * 24 * 3600 
 												+ System.DateTime.Now.Hour * 3600 
 												+ System.DateTime.Now.Minute * 60 
 												+ System.DateTime.Now.Second;

@@ -6,7 +6,7 @@ public class GameDataTest : Booted
 {
 	static int Now()
 	{
-		return DateTime.Now.Day * 24 * 3600 + DateTime.Now.Hour * 3600 + DateTime.Now.Minute * 60 + DateTime.Now.Second;
+		return (DateTime.Today - new DateTime(2000, 1, 1)).Days * 24 * 3600 + DateTime.Now.Hour * 3600 + DateTime.Now.Minute * 60 + DateTime.Now.Second;
 	}
 
 	[Fact]

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -190,6 +191,21 @@ public class MatchTest : Booted
 	}
 
 	[Fact]
+	public void TheTeammatesTrailingAnInboundEachTakeTheirOwnSpot()
+	{
+		StartMatch();
+		court.quarter_timeRemaining = 600;
+		UserBall();
+		court.do_foul(FoulType.BACKCOURT, TeamType.USER);
+		Assert.True(Until(() => In(CourtStateBaseLine.getInstance()), 5));
+		Run("wait 3");
+		Vector3[] trailing = Enumerable.Range(0, 5).Select(court.teamComputer.getPlayer)
+			.Where(p => p.AI.isInState(PlayerAIState_AfterBaseLine.getInstance())).Select(p => p.getPosition()).ToArray();
+		Assert.Equal(3, trailing.Length);
+		Assert.True(trailing.Max(a => trailing.Max(b => Vector3.Distance(a, b))) > 2);
+	}
+
+	[Fact]
 	public void ATieAfterTheFourthQuarterGoesToOvertime()
 	{
 		StartMatch();
@@ -253,6 +269,10 @@ public class MatchTest : Booted
 		Assert.True(Until(IsOver, 5));
 		Assert.Equal(new[] { "00:00", shotClock[0], shotClock[1] }, new[] { court.labelQuarterTime.text, court.lableOffenseTime.text, court.lableOffenseTime.enabled.ToString() });
 		Assert.Equal(30, court.quarterScore_Max);
+		// The game over two seconds on, and a second one, count the match's points once.
+		Run("wait 2.1");
+		UIGame.instance.show_gameover();
+		Assert.Equal(30, GameData.Achieve_Score);
 		Assert.Empty(Engine.Errors);
 	}
 
