@@ -1093,9 +1093,10 @@ public class UIMain : Instance<UIMain>
                                 ojHand.gameObject.SetActiveRecursively(true);
                                 ojHand.transform.localPosition = new Vector3(190, -130);
                                 GameData.IsFinishTutorial = true;
-                                // Ending the tutorial resets card slot 7 to 0, then gives a
-                                // one-time 1000 coins with the floating "+1000" label.
-                                GameData.CardsCount[7] = 0;
+                                // Ending the tutorial takes back the team 7 card lent for its
+                                // team choice, then gives a one-time 1000 coins with the floating
+                                // "+1000" label.
+                                GameData.CardsCount[7]--;
                                 Instance<UICoinGroup>.instance.reward(1000, CoinType.COIN);
                                 Platform.flurryTutorial(15);
                                 Instance<UICoinGroup>.instance.rewardTimeBonusAniamtion(new Vector2(0, -90), 1000, dialog.transform.parent);

@@ -714,7 +714,12 @@ public class UIShop : Instance<UIShop>
 			case ButtonID.BTN_UISHOP_BACK:
 				if (SceneController.preLevel ==4)
 				{
-					if (UIChooseMode.gameMode != GameMode.QUICKPLAY)
+					// A match's shop returns to the screen its mode starts from.
+					if (UIChooseMode.gameMode == GameMode.LEVELMODE)
+					{
+						SceneController.loadNextScene(8);
+					}
+					else if (UIChooseMode.gameMode != GameMode.QUICKPLAY)
 					{
 						SceneController.loadNextScene(5);
 					}

@@ -79,7 +79,10 @@ public class TutorialTest : Booted
 
 		// The card step, then team management's coach.
 		Assert.Contains("label labelTitle: CARDS", Shell.Execute("screen"));
-		Do("click BTN_DIALOG_YES\nclick BTN_UIMAINMENU_PACKAGE\nclick BTN_UIMAINMENU_PACKAGE_BUY_NORMAL\nclick BTN_UIMAINMENU_PACKAGE_OPEN_NORMAL");
+		Do("click BTN_DIALOG_YES\nclick BTN_UIMAINMENU_PACKAGE\nclick BTN_UIMAINMENU_PACKAGE_BUY_NORMAL");
+		// A package with two cards of team 7, the team lent for the tutorial's team choice.
+		UnityEngine.Random.InitState(7);
+		Do("click BTN_UIMAINMENU_PACKAGE_OPEN_NORMAL");
 		for(int i = 0; i < 10; i++) {
 			Do("click BTN_UIMAINMENU_PACKAGE_OPEN_NEXT");
 		}
@@ -90,6 +93,8 @@ public class TutorialTest : Booted
 		Do("click BTN_DIALOG_YES");
 		Assert.DoesNotContain("error", output);
 		Assert.Equal("True", PlayerPrefs.GetString("IsFinishTutorial"));
+		// The package's ten cards are kept, the lent card given back.
+		Assert.Equal(new[] { 10, 2 }, new[] { GameData.CardsCount.Sum(), GameData.CardsCount[7] });
 
 		TutorialController.preTutorialType = TutorialType.Main_Welcome;
 		TutorialController.willShowEnd = false;
