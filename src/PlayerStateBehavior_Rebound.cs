@@ -98,7 +98,9 @@ public class PlayerStateBehavior_Rebound : AbstractPlayerStateBehavior {
 			Instance<AudioController>.instance.play (AudioType.Sound_catch);
 		}
 
-		if(owner.rebound_is_success) {
+		// Only a winner who caught the ball keeps it once the jump ends: one who was beaten to it
+		// by another player goes idle instead.
+		if(owner.rebound_is_success && owner.isBallInHand()) {
 			if(!owner.IsPlayingAnimation()) {
 				// Computer rebounders keep the ball in a standing dribble; users go through
 				// OnGrabedRebound for control.

@@ -159,6 +159,21 @@ public class MatchTest : Booted
 	}
 
 	[Fact]
+	public void AReboundWinnerBeatenToTheBallLeavesItWithTheOtherTeam()
+	{
+		StartMatch();
+		court.quarter_timeRemaining = 600;
+		court.teamUserData[4] = 0;
+		Player carrier = ComputerBall();
+		Player rebounder = carrier.paraPlayer;
+		rebounder.setPositon(carrier.getPosition());
+		rebounder.do_rebound();
+		rebounder.rebound_is_success = true;
+		Assert.True(Until(() => !rebounder.isInState(PlayerStateBehavior_Rebound.getInstance()), 3));
+		Assert.False(court.teamUser.IsAnyOneControlBall());
+	}
+
+	[Fact]
 	public void TheShotClockBackcourtAndABallOutGiveTheOtherTeamTheBall()
 	{
 		StartMatch();
