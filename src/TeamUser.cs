@@ -98,8 +98,8 @@ public class TeamUser : Team
     }
 
     /// <summary>
-    /// Shoots with the ball, takes a free throw on the line; on defense blocks a shot in the air or
-    /// reaches for the ball.
+    /// Shoots with the ball, takes a free throw on the line; on defense blocks the computer's shot
+    /// in the air or reaches for the ball.
     /// </summary>
     public void onClickShoot()
     {
@@ -118,7 +118,7 @@ public class TeamUser : Team
         }
         else if (!getIsOffense() && (player.isInState(PlayerStateBehavior_Idle.getInstance()) || player.isInState(PlayerStateBehavior_Run.getInstance()) || player.isInState(PlayerStateBehavior_Defense.getInstance())))
         {
-            if (ball.isInState(BallState_Shoot.getInstance()))
+            if (ball.isInState(BallState_Shoot.getInstance()) && !ball.isUserShoot)
             {
                 player.AI.do_defense_block();
             }

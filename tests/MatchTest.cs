@@ -109,6 +109,27 @@ public class MatchTest : Booted
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Fact]
+	public void ASecondShootTapDuringTheUsersOwnShotLeavesPlayToGoOn()
+	{
+		StartMatch();
+		Random.InitState(2);
+		court.quarter_timeRemaining = 600;
+		// Sure shots; a block by the user always fails and is a foul.
+		court.teamUserData[1] = court.teamUserData[2] = 1000;
+		court.teamUserData[5] = -1000;
+		court.teamComData[7] = 1000;
+		Player player = UserBall();
+		player.setPositon(new Vector3(1, 0, 5));
+		player.paraPlayer.setPositon(new Vector3(1, 0, 0));
+		Run("click BTN_UIGAME_SHOOT");
+		Assert.True(Until(() => player.isInState(PlayerStateBehavior_Idle.getInstance()) || player.isInState(PlayerStateBehavior_Run.getInstance()), 3));
+		Run("click BTN_UIGAME_SHOOT");
+		Assert.True(Until(() => court.teamUser.Score == 3, 3));
+		Assert.True(Until(() => In(CourtStateBaseLine.getInstance()), 5));
+		Assert.True(Until(() => In(CourtStatePlaying.getInstance()) && court.teamComputer.IsAnyOneControlBall(), 30));
+	}
+
 	[Theory]
 	[InlineData(9f, 2)]
 	[InlineData(5f, 3)]
