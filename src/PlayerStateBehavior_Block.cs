@@ -50,8 +50,8 @@ public class PlayerStateBehavior_Block : AbstractPlayerStateBehavior
 				
 			} else {
 
-				// Other defenders give up 25% of the time and go back to defending. This path only
-				// excludes dunks from a foul, not layups.
+				// Other defenders give up 25% of the time and go back to defending. No foul is
+				// called on a dunk or layup here either.
 				if (MathHelper.isInPercent (25)) {
 					
 					owner.AI.do_defense_defense ();
@@ -59,7 +59,7 @@ public class PlayerStateBehavior_Block : AbstractPlayerStateBehavior
 				} else {
 					owner.playAnimation (AnimationName.player_block_fail, 1f, 0.8f);
 					
-					if(Instance<Ball>.instance.isDunk){
+					if(Instance<Ball>.instance.isDunk || Instance<Ball>.instance.isLayUp){
 						owner.block_is_foul = false;
 					}else{
 						owner.block_is_foul = DSS.IsBlockFoul ( owner.paraPlayer, owner );

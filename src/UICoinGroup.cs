@@ -359,8 +359,8 @@ public class UICoinGroup : Instance<UICoinGroup>
 					GameData.HeartCount-= costCount;
 				}
                 // When spending drops hearts from the full 10 to 9, the refill timer starts from
-                // now and its label is shown.
-                if (GameData.HeartCount == 9)
+                // now and its label is shown; a timer already running goes on.
+                if (GameData.HeartCount == 9 && GameData.TimeLackOfHeart == 0)
                 {
 					GameData.TimeLackOfHeart = (DateTime.Today - new DateTime(2000, 1, 1)).Days * 24 * 3600 + DateTime.Now.Hour * 3600 + DateTime.Now.Minute * 60 + DateTime.Now.Second;
                     labelTime.gameObject.SetActiveRecursively(true);
