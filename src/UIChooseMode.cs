@@ -2195,6 +2195,7 @@ public class UIChooseMode : Instance<UIChooseMode>
             if (Instance<UICoinGroup>.instance.cost(Global.cost_unlockMode[(int)gameMode], CoinType.GEM))
             {
                 GameData.IsUnLockMode[(int)gameMode] = true;
+                GameData.save();
                 Platform.flurryEventUnlockLeague((int)gameMode);
                 init_Gray();
                 dialog.close();
@@ -2275,6 +2276,7 @@ public class UIChooseMode : Instance<UIChooseMode>
                     reset_worldcup();
                     break;
             }
+            GameData.save();
             
             // show_choosemode hides the reward label, so the label is shown and animated only
             // after it.

@@ -729,6 +729,7 @@ public class UIMain : Instance<UIMain>
                             textureTween_Advance.gameObject.SetActiveRecursively(true);
                             textureTween_Advance.animation.Play();
                             GameData.AdvancePackageCount++;
+                            GameData.save();
                             refreshPackageCount();
                             Invoke("playMyPackageAnimation", 0.75f);
                             // After the increment above, the count is at least 1, so this branch
@@ -765,6 +766,7 @@ public class UIMain : Instance<UIMain>
                             textureTween_Normal.gameObject.SetActiveRecursively(true);
                             textureTween_Normal.animation.Play();
                             GameData.NormalPackageCount++;
+                            GameData.save();
                             refreshPackageCount();
                             Invoke("playMyPackageAnimation", 0.50f);
                             if (GameData.NormalPackageCount == 0)
@@ -1226,9 +1228,10 @@ public class UIMain : Instance<UIMain>
                         ta.PlayForward();
 
                         // The index moves forward only after the reward and the label for the
-                        // current entry are done. It must stay within timeBonus.Length, which is
-                        // why Update and show_main check it.
+                        // current entry are done, and the claim is saved with it. It must stay
+                        // within timeBonus.Length, which is why Update and show_main check it.
                         GameData.indexOfTimeBonus++;
+                        GameData.save();
                         Platform.flurryEventTimeBonus(GameData.indexOfTimeBonus);
                         if (GameData.indexOfTimeBonus == Global.timeBonus.Length)
                         {

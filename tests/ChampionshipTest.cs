@@ -49,6 +49,7 @@ public class ChampionshipTest : Booted
 		Run("click BTN_UICHOOSEMODE_LONG_COST");
 		Assert.Equal("20", ui.labelUnlockCost.text);
 		Run("click BTN_DIALOG_YES");
+		GameData.load();
 		Assert.True(GameData.IsUnLockMode[1]);
 		Assert.Equal(0, Platform.getGemCount());
 		Assert.Equal("PLAY", ui.labelModeInfo[1].text);
@@ -126,6 +127,8 @@ public class ChampionshipTest : Booted
 		Assert.Equal("You won the EAST CUP!", ui.dialog.labelContent.text);
 		int gems = Platform.getGemCount();
 		Run("click BTN_DIALOG_YES");
+		// What a restart loads: the cup paid once and the bracket cleared.
+		GameData.load();
 		Assert.Equal(gems + 8, Platform.getGemCount());
 		Assert.True(GameData.IsUnLockMode[3]);
 		Assert.Equal("x1", ui.labelCupCount[2].text);

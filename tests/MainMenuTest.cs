@@ -60,6 +60,9 @@ public class MainMenuTest : Booted
 		Run("wait 10\nclick BTN_UIMAINMENU_TIMEBONUS\nclick BTN_UIMAINMENU_TIMEBONUS");
 		Assert.Equal(2300, Platform.getCoinCount());
 		Assert.Equal("04:59", ui.labelTimeBonus.text);
+		// The claim is kept: a restart does not offer the same bonus again.
+		GameData.load();
+		Assert.False(GameData.IsTimeBonusWaitClaim);
 	}
 
 	[Fact]
@@ -69,6 +72,9 @@ public class MainMenuTest : Booted
 		Run("click BTN_UIMAINMENU_PACKAGE\nclick BTN_UIMAINMENU_PACKAGE_BUY_NORMAL\nclick BTN_UIMAINMENU_PACKAGE_BUY_ADVANCE");
 		Assert.Equal(1200, Platform.getCoinCount());
 		Assert.Equal(0, Platform.getGemCount());
+		// What is paid for is kept, as a restart would load it.
+		GameData.load();
+		Assert.Equal(2, GameData.NormalPackageCount + GameData.AdvancePackageCount);
 		Run("click BTN_UIMAINMENU_PACKAGE_OPEN_NORMAL\nclick BTN_UIMAINMENU_PACKAGE_OPEN_NEXT");
 		Assert.Equal(LoadData.teamDatas[ui.card_Open2[1].indexInTeamData].data_name, ui.labelName.text);
 		Run("click BTN_UIMAINMENU_PACKAGE_OPEN_SKIP\nclick BTN_UIMAINMENU_PACKAGE_OPEN_NEXT\nclick BTN_UIMAINMENU_PACKAGE_OPEN_ADVANCE\nclick BTN_UIMAINMENU_PACKAGE_OPEN_SKIP");
