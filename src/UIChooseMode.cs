@@ -253,7 +253,7 @@ public class UIChooseMode : Instance<UIChooseMode>
             // Seasons use winCount 1. A team's result counts its total wins: 1 means through the
             // first round, 2 means through the semifinal, 3 means champion.
             init_playoffs(GameData.UserIndexInPlayOffs_KnockJ,GameData.PlayOffsResult_KnockJ,GameData.PlayOffsTeam_KnockJ,1);
-            texturePlayoffsCup.mainTexture = textureCup[0].mainTexture;
+            texturePlayoffsCup.mainTexture = textureCup[(int)GameMode.SHORTSEASON].mainTexture;
             texturePlayoffsCup.MakePixelPerfect();
             // This finds the opponent for the user's next match so the match scene knows who to
             // load. With 0 wins the opponent is the pair partner: user slot 4 meets slot 5, slot 5
@@ -303,7 +303,7 @@ public class UIChooseMode : Instance<UIChooseMode>
             widgetSeason.gameObject.SetActiveRecursively(false);
             widgetPlayOffs.gameObject.SetActiveRecursively(true);
             init_playoffs(GameData.UserIndexInPlayOffs_KnockS, GameData.PlayOffsResult_KnockS, GameData.PlayOffsTeam_KnockS, 1);
-            texturePlayoffsCup.mainTexture = textureCup[1].mainTexture;
+            texturePlayoffsCup.mainTexture = textureCup[(int)GameMode.LONGSEASON].mainTexture;
             texturePlayoffsCup.MakePixelPerfect();
             int index = 0;
             if (GameData.PlayOffsResult_KnockS[GameData.UserIndexInPlayOffs_KnockS] < 1)
@@ -411,12 +411,12 @@ public class UIChooseMode : Instance<UIChooseMode>
             // The last argument is the number of wins needed to clear one round. It must agree
             // with the thresholds in isFinishPlayoffs.
             init_playoffs(GameData.UserIndexInPlayOffs_East,GameData.PlayOffsResult_East,GameData.PlayOffsTeam_East,2);
-            texturePlayoffsCup.mainTexture = textureCup[2].mainTexture;
+            texturePlayoffsCup.mainTexture = textureCup[(int)GameMode.EASTCUP].mainTexture;
         }
         else
         {
             init_playoffs(GameData.UserIndexInPlayOffs_West, GameData.PlayOffsResult_West, GameData.PlayOffsTeam_West,2);
-            texturePlayoffsCup.mainTexture = textureCup[3].mainTexture;
+            texturePlayoffsCup.mainTexture = textureCup[(int)GameMode.WESTCUP].mainTexture;
         }
         texturePlayoffsCup.MakePixelPerfect();
         //判断是否季后赛是否结束
@@ -572,16 +572,16 @@ public class UIChooseMode : Instance<UIChooseMode>
     }
 
     /// <summary>
-    /// The dialog has three uses. A result dialog (isForWin) shows Ok only and no close button, so
+    /// The dialog has three uses. A result dialog (isForResult) shows Ok only and no close button, so
     /// the player must confirm it. Unlock shows the gem cost instead of the Yes text. Reset shows
     /// plain Yes/No.
     /// </summary>
-    public void show_dialog(string title, string content,bool isForReset,bool isForUnlock,bool isForWin)
+    public void show_dialog(string title, string content,bool isForReset,bool isForUnlock,bool isForResult)
     {
         dialog.show();
         dialog.setContent(content);
         dialog.setTitle(title);
-        if (isForWin)
+        if (isForResult)
         {
             dialog.showOk();
             dialog.hideBtnClose();
@@ -603,7 +603,7 @@ public class UIChooseMode : Instance<UIChooseMode>
         }
 
         // isDialogForWin is not stored here. The callers set it right after this call, because the
-        // result dialog passes isForWin = true whether the user won or lost.
+        // result dialog passes isForResult = true whether the user won or lost.
         isDialogForReset = isForReset;
         isDialogForUnlock = isForUnlock;
        
@@ -1001,7 +1001,7 @@ public class UIChooseMode : Instance<UIChooseMode>
         {
             if (GameData.PlayOffsResult_KnockJ[GameData.UserIndexInPlayOffs_KnockJ] == 3)
             {
-                GameData.Achieve_WinLeagueCup[0] = GameData.Achieve_WinLeagueCup[0] + 1;
+                GameData.Achieve_WinLeagueCup[(int)GameMode.SHORTSEASON] = GameData.Achieve_WinLeagueCup[(int)GameMode.SHORTSEASON] + 1;
                 return true;
             }
         }
@@ -1009,7 +1009,7 @@ public class UIChooseMode : Instance<UIChooseMode>
         {
             if (GameData.PlayOffsResult_KnockS[GameData.UserIndexInPlayOffs_KnockS] == 3)
             {
-                GameData.Achieve_WinLeagueCup[1] = GameData.Achieve_WinLeagueCup[1] + 1;
+                GameData.Achieve_WinLeagueCup[(int)GameMode.LONGSEASON] = GameData.Achieve_WinLeagueCup[(int)GameMode.LONGSEASON] + 1;
                 return true;
             }
         }
@@ -1028,7 +1028,7 @@ public class UIChooseMode : Instance<UIChooseMode>
                 GameData.PlayOffsTeam_KnockJ[i] = 0;
             }
             GameData.UserIndexInPlayOffs_KnockJ = 0;
-            GameData.IsModeChooseTeam[0] = false;
+            GameData.IsModeChooseTeam[(int)GameMode.SHORTSEASON] = false;
         }
         else
         {
@@ -1039,7 +1039,7 @@ public class UIChooseMode : Instance<UIChooseMode>
                 GameData.PlayOffsTeam_KnockS[i] = 0;
             }
             GameData.UserIndexInPlayOffs_KnockS = 0;
-            GameData.IsModeChooseTeam[1] = false;
+            GameData.IsModeChooseTeam[(int)GameMode.LONGSEASON] = false;
         }
 
     }
@@ -1281,7 +1281,7 @@ public class UIChooseMode : Instance<UIChooseMode>
         {
             if (GameData.PlayOffsResult_East[GameData.UserIndexInPlayOffs_East] == 6)
             {
-                GameData.Achieve_WinLeagueCup[2] = GameData.Achieve_WinLeagueCup[2] + 1;
+                GameData.Achieve_WinLeagueCup[(int)GameMode.EASTCUP] = GameData.Achieve_WinLeagueCup[(int)GameMode.EASTCUP] + 1;
                 return true;
             }
         }
@@ -1289,7 +1289,7 @@ public class UIChooseMode : Instance<UIChooseMode>
         {
             if (GameData.PlayOffsResult_West[GameData.UserIndexInPlayOffs_West] == 6)
             {
-                GameData.Achieve_WinLeagueCup[3] = GameData.Achieve_WinLeagueCup[3] + 1;
+                GameData.Achieve_WinLeagueCup[(int)GameMode.WESTCUP] = GameData.Achieve_WinLeagueCup[(int)GameMode.WESTCUP] + 1;
                 return true;
             }
         }
@@ -1310,7 +1310,7 @@ public class UIChooseMode : Instance<UIChooseMode>
                 GameData.PlayOffsTeam_East[i] = 0;
             }
             GameData.UserIndexInPlayOffs_East = 0;
-            GameData.IsModeChooseTeam[2] = false;
+            GameData.IsModeChooseTeam[(int)GameMode.EASTCUP] = false;
         }
         else
         {
@@ -1321,7 +1321,7 @@ public class UIChooseMode : Instance<UIChooseMode>
                 GameData.PlayOffsTeam_West[i] = 0;
             }
             GameData.UserIndexInPlayOffs_West = 0;
-            GameData.IsModeChooseTeam[3] = false;
+            GameData.IsModeChooseTeam[(int)GameMode.WESTCUP] = false;
         }
     }
 
@@ -1380,7 +1380,7 @@ public class UIChooseMode : Instance<UIChooseMode>
     {
         if (GameData.FinalsTeam_Result[0] == 4)
         {
-            GameData.Achieve_WinLeagueCup[4] = GameData.Achieve_WinLeagueCup[4] + 1;
+            GameData.Achieve_WinLeagueCup[(int)GameMode.FINALS] = GameData.Achieve_WinLeagueCup[(int)GameMode.FINALS] + 1;
             return true;
         }
         return false;
@@ -1394,7 +1394,7 @@ public class UIChooseMode : Instance<UIChooseMode>
             GameData.FinalsTeam_Level[i] = 1;
             GameData.FinalsTeam_Result[i] = 0;
         }
-        GameData.IsModeChooseTeam[4] = false;
+        GameData.IsModeChooseTeam[(int)GameMode.FINALS] = false;
     }
 
 
@@ -1538,7 +1538,7 @@ public class UIChooseMode : Instance<UIChooseMode>
     {
         if (GameData.WorldCupResult[GameData.UserIndexInWorldCup] == 9)
         {
-            GameData.Achieve_WinLeagueCup[5] = GameData.Achieve_WinLeagueCup[5] + 1;
+            GameData.Achieve_WinLeagueCup[(int)GameMode.WORLDCUP] = GameData.Achieve_WinLeagueCup[(int)GameMode.WORLDCUP] + 1;
             return true;
         }
         return false;
@@ -1556,7 +1556,7 @@ public class UIChooseMode : Instance<UIChooseMode>
             GameData.WorldCupTeam[i] = 0;
         }
         GameData.UserIndexInWorldCup = 0;
-        GameData.IsModeChooseTeam[5] = false;
+        GameData.IsModeChooseTeam[(int)GameMode.WORLDCUP] = false;
     }
     /*--------------------------------button事件-------------------------------*/
 
@@ -1638,8 +1638,8 @@ public class UIChooseMode : Instance<UIChooseMode>
                             // the user's slot. Example: with the user at slot 3, slots 0 to 2 take
                             // entries 0 to 2 and slots 4 to 7 take entries 3 to 6.
                             int[] shortSeasonTeams = GameHelper.getParaTeam_ShortSeason(shortSeasonTeam);//记录了8个队伍中去掉userTeam以后的7个对手队伍
-                            int numEasy = 0;
-                            int numDif = 0;
+                            int numHarder = 0;
+                            int numEasier = 0;
                             for (int i = 0; i < 8; i++)
                             {
                                 //确定哪个队是用户队伍，然后用userIndex标记其在8队伍中的位置
@@ -1668,16 +1668,16 @@ public class UIChooseMode : Instance<UIChooseMode>
                                     int levelTemp = GameData.TeamLevel[shortSeasonTeam] >= 5 ? 5 : GameData.TeamLevel[shortSeasonTeam];
                                     if (GameData.PlayOffsLevel_KnockJ[i] <= levelTemp)
                                     {
-                                        numDif++;
-                                        if (numDif > 4)
+                                        numEasier++;
+                                        if (numEasier > 4)
                                         {
                                             GameData.PlayOffsLevel_KnockJ[i] = Random.Range(levelTemp, 6);
                                         }
                                     }
                                     else
                                     {
-                                        numEasy++;
-                                        if (numEasy > 4)
+                                        numHarder++;
+                                        if (numHarder > 4)
                                         {
                                             GameData.PlayOffsLevel_KnockJ[i] = Random.Range(1, levelTemp + 1);
                                         }
@@ -1693,8 +1693,8 @@ public class UIChooseMode : Instance<UIChooseMode>
                             GameData.UserIndexInPlayOffs_KnockS = Random.Range(0, 8);
                             int longSeasonTeam = cards_ChooseTeam[index[0]].indexInTeamData;
                             int[] longSeasonTeams = GameHelper.getParaTeam_LongSeason(longSeasonTeam);
-                            int numEasy1 = 0;
-                            int numDif1 = 0;
+                            int numHarder1 = 0;
+                            int numEasier1 = 0;
                             for (int i = 0; i < 8; i++)
                             {
                                 //确定哪个队是用户队伍，然后用userIndex标记其在8队伍中的位置
@@ -1721,16 +1721,16 @@ public class UIChooseMode : Instance<UIChooseMode>
                                     int levelTemp = GameData.TeamLevel[longSeasonTeam] >= 5 ? 5 : GameData.TeamLevel[longSeasonTeam];
                                     if (GameData.PlayOffsLevel_KnockS[i] <= levelTemp)
                                     {
-                                        numDif1++;
-                                        if (numDif1 > 4)
+                                        numEasier1++;
+                                        if (numEasier1 > 4)
                                         {
                                             GameData.PlayOffsLevel_KnockS[i] = Random.Range(levelTemp, 6);
                                         }
                                     }
                                     else
                                     {
-                                        numEasy1++;
-                                        if (numEasy1 > 4)
+                                        numHarder1++;
+                                        if (numHarder1 > 4)
                                         {
                                             GameData.PlayOffsLevel_KnockS[i] = Random.Range(1, levelTemp + 1);
                                         }
@@ -1746,8 +1746,8 @@ public class UIChooseMode : Instance<UIChooseMode>
                             GameData.UserIndexInPlayOffs_East = Random.Range(0, 8);
                             int eastCupTeam = cards_ChooseTeam[index[0]].indexInTeamData;
                             int[] eastCupTeams = GameHelper.getParaTeam_PlayOffs(true, eastCupTeam);
-                            int numEasy2 = 0;
-                            int numDif2 = 0;
+                            int numHarder2 = 0;
+                            int numEasier2 = 0;
                             for (int i = 0; i < 8; i++)
                             {
                                 //确定哪个队是用户队伍，然后用userIndex标记其在8队伍中的位置
@@ -1768,23 +1768,23 @@ public class UIChooseMode : Instance<UIChooseMode>
                                 if (i != GameData.UserIndexInPlayOffs_East)
                                 {
                                     // Cup opponents are levels 5 to 8. levelTemp is clamped to
-                                    // that band, and the limits are 2 harder and 5 easier
+                                    // that band, and the limits are 2 easier and 5 harder
                                     // opponents before re-rolling.
                                     GameData.PlayOffsLevel_East[i] = Random.Range(5, 9);
                                     int levelTemp = GameData.TeamLevel[eastCupTeam] >= 8 ? 8 : GameData.TeamLevel[eastCupTeam];
                                     levelTemp = levelTemp < 5 ? 5 : levelTemp;
                                     if (GameData.PlayOffsLevel_East[i] <= levelTemp)
                                     {
-                                        numDif2++;
-                                        if (numDif2 > 2)
+                                        numEasier2++;
+                                        if (numEasier2 > 2)
                                         {
                                             GameData.PlayOffsLevel_East[i] = Random.Range(levelTemp, 9);
                                         }
                                     }
                                     else
                                     {
-                                        numEasy2++;
-                                        if (numEasy2 > 5)
+                                        numHarder2++;
+                                        if (numHarder2 > 5)
                                         {
                                             GameData.PlayOffsLevel_East[i] = Random.Range(5, levelTemp + 1);
                                         }
@@ -1800,8 +1800,8 @@ public class UIChooseMode : Instance<UIChooseMode>
                             GameData.UserIndexInPlayOffs_West = Random.Range(0, 8);
                             int westCupTeam = cards_ChooseTeam[index[0]].indexInTeamData;
                             int[] westCupTeams = GameHelper.getParaTeam_PlayOffs(false, westCupTeam);
-                            int numEasy3 = 0;
-                            int numDif3 = 0;
+                            int numHarder3 = 0;
+                            int numEasier3 = 0;
                             for (int i = 0; i < 8; i++)
                             {
                                 //确定哪个队是用户队伍，然后用userIndex标记其在8队伍中的位置
@@ -1826,16 +1826,16 @@ public class UIChooseMode : Instance<UIChooseMode>
                                     levelTemp = levelTemp < 5 ? 5 : levelTemp;
                                     if (GameData.PlayOffsLevel_West[i] <= levelTemp)
                                     {
-                                        numDif3++;
-                                        if (numDif3 > 2)
+                                        numEasier3++;
+                                        if (numEasier3 > 2)
                                         {
                                             GameData.PlayOffsLevel_West[i] = Random.Range(levelTemp, 9);
                                         }
                                     }
                                     else
                                     {
-                                        numEasy3++;
-                                        if (numEasy3 > 5)
+                                        numHarder3++;
+                                        if (numHarder3 > 5)
                                         {
                                             GameData.PlayOffsLevel_West[i] = Random.Range(5, levelTemp + 1);
                                         }
@@ -2130,7 +2130,7 @@ public class UIChooseMode : Instance<UIChooseMode>
         {
             if (GameData.IsModeChooseTeam[(int)gameMode])
             {
-                if ((int)gameMode == 0 || gameMode == GameMode.LONGSEASON)
+                if (gameMode == GameMode.SHORTSEASON || gameMode == GameMode.LONGSEASON)
                 {
                     show_season(gameMode == GameMode.SHORTSEASON);
                 }
