@@ -715,7 +715,7 @@ public class UIMain : Instance<UIMain>
 
                         if (TutorialController.preTutorialType == TutorialType.Main_GetCard)
                         {
-                            setAcceptID(56);
+                            setAcceptID((int)ButtonID.BTN_UIMAINMENU_PACKAGE_BUY_NORMAL);
                             ojHand.gameObject.SetActiveRecursively(true);
                             ojHand.transform.localPosition = new Vector3(80, -150);
                             MathHelper.fitXPos(ojHand);
@@ -799,7 +799,7 @@ public class UIMain : Instance<UIMain>
                         // or not the purchase succeeded.
                         if (TutorialController.preTutorialType == TutorialType.Main_GetCard)
                         {
-                            setAcceptID(58);
+                            setAcceptID((int)ButtonID.BTN_UIMAINMENU_PACKAGE_OPEN_NORMAL);
                             ojHand.gameObject.SetActiveRecursively(true);
                             ojHand.transform.localPosition = new Vector3(-220, -150);
                             MathHelper.fitXPos(ojHand);
@@ -816,7 +816,7 @@ public class UIMain : Instance<UIMain>
                             show_package_open();
                             if (!GameData.IsFinishTutorial)
                             {
-                                setAcceptID(61);
+                                setAcceptID((int)ButtonID.BTN_UIMAINMENU_PACKAGE_OPEN_NEXT);
                             }
                             GameData.Achieve_OpenPackage++;
 
@@ -995,7 +995,7 @@ public class UIMain : Instance<UIMain>
 
                             if (TutorialController.preTutorialType == TutorialType.Main_GetCard)
                             {
-                                setAcceptID(133);
+                                setAcceptID((int)ButtonID.BTN_UIMAINMENU_PACKAGEBACK);
                                 ojHand.gameObject.SetActiveRecursively(true);
                                 ojHand.transform.localPosition = new Vector3(330, -230);
                                 MathHelper.fitXPos(ojHand);
@@ -1076,7 +1076,7 @@ public class UIMain : Instance<UIMain>
                             else if (TutorialController.preTutorialType == TutorialType.Game_RealGame)
                             {
                                 dialog.close();
-                                setAcceptID(1);
+                                setAcceptID((int)ButtonID.BTN_UIMAINMENU_QUICKPLAY);
                                 ojHand.gameObject.SetActiveRecursively(true);
                                 ojHand.transform.localPosition = new Vector3(190, -20);
 
@@ -1084,7 +1084,7 @@ public class UIMain : Instance<UIMain>
                             else if (TutorialController.preTutorialType == TutorialType.Main_GetCard)//点击ojHand
                             {
                                 dialog.close();
-                                setAcceptID(54);
+                                setAcceptID((int)ButtonID.BTN_UIMAINMENU_PACKAGE);
                                 ojHand.gameObject.SetActiveRecursively(true);
                                 ojHand.transform.localPosition = new Vector3(-340, -6);
                             }
@@ -1364,7 +1364,7 @@ public class UIMain : Instance<UIMain>
             // Both call isCanUpgrade when done.
             if (newScale < 10)
             {
-                Vector3 v3 = MathHelper.setX(spriteCardCountProgress.transform.localScale, (float)newScale / 10);
+                Vector3 v3 = MathHelper.setX(spriteCardCountProgress.transform.localScale, newScale / 10);
 
                 TweenScale ts = spriteCardCountProgress.GetComponent<TweenScale>();
                 ts.enabled = true;
@@ -1536,9 +1536,9 @@ public class UIMain : Instance<UIMain>
             textureOpenPackageEffect.color = new Color(1, 175 / 255.0f, 105 / 255.0f, 1);
         }
 
-        // The particle effect is skipped when phoneType is 0. Only rate A or S cards that were
+        // The particle effect is skipped when phoneType is HIGH. Only rate A or S cards that were
         // kept, not converted, get one.
-        if ((int)MyScreen.phoneType != 0)
+        if (MyScreen.phoneType != PhoneType.HIGH)
         {
             if (!GameHelper.isCardTooMuch(GameData.CardsCount[packageResult[indexInPackage - 1]], packageResult[indexInPackage - 1]))
             {

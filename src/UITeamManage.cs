@@ -2402,7 +2402,7 @@ public class UITeamManage : Instance<UITeamManage>
                 // only that button.
                 if (TutorialController.preTutorialType == TutorialType.Main_GetCard)
                 {
-                    spriteHand.gameObject.gameObject.SetActiveRecursively(true);
+                    spriteHand.gameObject.SetActiveRecursively(true);
                     spriteHand.transform.parent = btnUpgrade.transform.parent;
                     spriteHand.transform.localPosition = new Vector3(-265, -225, 0);
                     MathHelper.fitXPos(spriteHand);
