@@ -135,7 +135,7 @@ public class Ball : Instance<Ball>{
 			// parent it to the ball.
 			if(ojEffect_Ice == null) {
 				ojEffect_Ice = GameObject.Instantiate(Resources.Load("Effect/partical_ball_ice",
-												typeof(GameObject)) as GameObject) as GameObject;
+												typeof(GameObject))) as GameObject;
 			}
 			
 			ojEffect_Ice.gameObject.SetActiveRecursively(true);
@@ -148,7 +148,7 @@ public class Ball : Instance<Ball>{
 			
 			if(ojEffect_Fire == null) {
 				ojEffect_Fire = GameObject.Instantiate(Resources.Load("Effect/partical_ball_fire",
-												typeof(GameObject)) as GameObject) as GameObject;
+												typeof(GameObject))) as GameObject;
 			}
 			
 			ojEffect_Fire.gameObject.SetActiveRecursively(true);
@@ -161,7 +161,7 @@ public class Ball : Instance<Ball>{
 			
 			if(ojEffect_Light == null) {
 				ojEffect_Light = GameObject.Instantiate(Resources.Load("Effect/partical_ball_light",
-												typeof(GameObject)) as GameObject) as GameObject;
+												typeof(GameObject))) as GameObject;
 			}
 			
 			ojEffect_Light.gameObject.SetActiveRecursively(true);
@@ -290,9 +290,9 @@ public class Ball : Instance<Ball>{
 				if(isUserShoot) {
 					// Index 2 of the pause data counts three pointers and index 1 counts all made
 					// baskets.
-					Instance<Court>.instance.count_PauseData_User[2] += 1;
+					Instance<Court>.instance.count_PauseData_User[(int)PauseDataType.THREEPOINTS] += 1;
 				} else {
-					Instance<Court>.instance.count_PauseData_Com[2] += 1;
+					Instance<Court>.instance.count_PauseData_Com[(int)PauseDataType.THREEPOINTS] += 1;
 				}
 				
 			} else {
@@ -309,9 +309,9 @@ public class Ball : Instance<Ball>{
 		
 		// 进球数据 ========= 2
 		if(isUserShoot) {
-			Instance<Court>.instance.count_PauseData_User[1] += 1;
+			Instance<Court>.instance.count_PauseData_User[(int)PauseDataType.FIELDGOALS] += 1;
 		} else {
-			Instance<Court>.instance.count_PauseData_Com[1] += 1;
+			Instance<Court>.instance.count_PauseData_Com[(int)PauseDataType.FIELDGOALS] += 1;
 		}
 		
 		if(shoot_player.getOffenseDirection() == OffenseDirection.LEFT) {

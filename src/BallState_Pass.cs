@@ -25,7 +25,7 @@ public class BallState_Pass : AbstractBallState
 	public override void enter(Ball owner)
 	{
 		base.enter(owner);
-		// A rebound pass keeps the existing steal hashtable and velocity; only a normal pass
+		// The referee's pass keeps the existing steal hashtable and velocity; only a normal pass
 		// resets both.
 		if (owner.isRerferPass)
 		{
@@ -65,7 +65,7 @@ public class BallState_Pass : AbstractBallState
 			owner.pass_player_catch_ball.catch_is_normal_catch = true;
 		}
 
-		// Rebound passes are not counted toward the team's pass total.
+		// The referee's passes are not counted toward the team's pass total.
 		if (!owner.isRerferPass)
 		{
 			if (owner.pass_player_catch_ball.teamType == TeamType.USER)
@@ -85,7 +85,7 @@ public class BallState_Pass : AbstractBallState
 	public override void fixedUpdate(Ball owner)
 	{
 		base.fixedUpdate(owner);
-		// A rebound pass always lands as a clean catch and bypasses the success check.
+		// The referee's pass always lands as a clean catch and bypasses the success check.
 		if (owner.isRerferPass)
 		{
 			if (!owner.isInSomeOneHand)
@@ -122,11 +122,11 @@ public class BallState_Pass : AbstractBallState
 							owner.isCatchedPass = true;
 							if (owner.pass_player_catch_ball.teamType == TeamType.USER)
 							{
-								Court.instance.count_PauseData_User[4]++;
+								Court.instance.count_PauseData_User[(int)PauseDataType.PASSES]++;
 							}
 							else
 							{
-								Court.instance.count_PauseData_Com[4]++;
+								Court.instance.count_PauseData_Com[(int)PauseDataType.PASSES]++;
 							}
 						}
 					}

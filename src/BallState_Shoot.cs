@@ -93,11 +93,11 @@ public class BallState_Shoot : AbstractBallState
 					owner.rigidbody.velocity = Vector3.down * 3;
 					if (owner.shoot_player.teamType == TeamType.USER)
 					{
-						Court.instance.count_PauseData_User[3]++;
+						Court.instance.count_PauseData_User[(int)PauseDataType.SLAMDUNKS]++;
 					}
 					else
 					{
-						Court.instance.count_PauseData_Com[3]++;
+						Court.instance.count_PauseData_Com[(int)PauseDataType.SLAMDUNKS]++;
 					}
 
 					AudioController.instance.play(AudioType.Sound_dunk);

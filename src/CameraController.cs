@@ -21,8 +21,8 @@ public class CameraController : Instance<CameraController>
 
 	public Camera cameraMain;
 	private float speed = 0;
-	private Vector3 tem;
-	private float tem2;
+	private Vector3 rotationVelocity;
+	private float fovVelocity;
 	private Transform transCamera;
 	/// <summary>
 	/// Smoothing time shared by every SmoothDamp here; pass states change it while running.
@@ -40,7 +40,7 @@ public class CameraController : Instance<CameraController>
 			{
 				transCamera.rotation =
 					Quaternion.Euler(Vector3.SmoothDamp(transCamera.eulerAngles,
-						MathHelper.setY(transCamera.eulerAngles, 55), ref tem, timeMoveCamera));
+						MathHelper.setY(transCamera.eulerAngles, 55), ref rotationVelocity, timeMoveCamera));
 				return;
 			}
 			else
@@ -49,7 +49,7 @@ public class CameraController : Instance<CameraController>
 				{
 					transCamera.rotation =
 						Quaternion.Euler(Vector3.SmoothDamp(transCamera.eulerAngles,
-							MathHelper.setY(transCamera.eulerAngles, 125), ref tem, timeMoveCamera));
+							MathHelper.setY(transCamera.eulerAngles, 125), ref rotationVelocity, timeMoveCamera));
 					return;
 				}
 			}
@@ -113,14 +113,14 @@ public class CameraController : Instance<CameraController>
 				offest = Mathf.Clamp(offest, 0, 4);
 				transCamera.rotation =
 					Quaternion.Euler(Vector3.SmoothDamp(transCamera.eulerAngles,
-						MathHelper.setY(transCamera.eulerAngles, 80 - offest * 5), ref tem, timeMoveCamera));
-				cameraMain.fieldOfView = Mathf.SmoothDamp(cameraMain.fieldOfView, 30, ref tem2, timeMoveCamera);
+						MathHelper.setY(transCamera.eulerAngles, 80 - offest * 5), ref rotationVelocity, timeMoveCamera));
+				cameraMain.fieldOfView = Mathf.SmoothDamp(cameraMain.fieldOfView, 30, ref fovVelocity, timeMoveCamera);
 			}
 			else
 			{
 				transCamera.rotation = Quaternion.Euler(Vector3.SmoothDamp(transCamera.eulerAngles,
-					MathHelper.setY(transCamera.eulerAngles, 90), ref tem, timeMoveCamera));
-				cameraMain.fieldOfView = Mathf.SmoothDamp(cameraMain.fieldOfView, 35, ref tem2, timeMoveCamera);
+					MathHelper.setY(transCamera.eulerAngles, 90), ref rotationVelocity, timeMoveCamera));
+				cameraMain.fieldOfView = Mathf.SmoothDamp(cameraMain.fieldOfView, 35, ref fovVelocity, timeMoveCamera);
 			}
 		}
 		else if (Ball.instance.getPosition().z < -3)
@@ -128,14 +128,14 @@ public class CameraController : Instance<CameraController>
 			int offest = (int) ((-Ball.instance.getPosition().z - 3) * 2 * 0.333f);
 			offest = Mathf.Clamp(offest, 0, 4);
 			transCamera.rotation = Quaternion.Euler(Vector3.SmoothDamp(transCamera.eulerAngles,
-					MathHelper.setY(transCamera.eulerAngles, 100 + offest * 5), ref tem, timeMoveCamera));
-			cameraMain.fieldOfView = Mathf.SmoothDamp(cameraMain.fieldOfView, 30, ref tem2, timeMoveCamera);
+					MathHelper.setY(transCamera.eulerAngles, 100 + offest * 5), ref rotationVelocity, timeMoveCamera));
+			cameraMain.fieldOfView = Mathf.SmoothDamp(cameraMain.fieldOfView, 30, ref fovVelocity, timeMoveCamera);
 		}
 		else
 		{
 			transCamera.rotation = Quaternion.Euler(Vector3.SmoothDamp(transCamera.eulerAngles,
-				MathHelper.setY(transCamera.eulerAngles, 90), ref tem, timeMoveCamera));
-			cameraMain.fieldOfView = Mathf.SmoothDamp(cameraMain.fieldOfView, 35, ref tem2, timeMoveCamera);
+				MathHelper.setY(transCamera.eulerAngles, 90), ref rotationVelocity, timeMoveCamera));
+			cameraMain.fieldOfView = Mathf.SmoothDamp(cameraMain.fieldOfView, 35, ref fovVelocity, timeMoveCamera);
 		}
 
 		//俯视投篮
@@ -145,16 +145,16 @@ public class CameraController : Instance<CameraController>
 			// in the air.
 			if (Ball.instance.isDunk || Ball.instance.isLayUp)
 			{
-				cameraMain.fieldOfView = Mathf.SmoothDamp(cameraMain.fieldOfView, 20, ref tem2, timeMoveCamera);
+				cameraMain.fieldOfView = Mathf.SmoothDamp(cameraMain.fieldOfView, 20, ref fovVelocity, timeMoveCamera);
 				transCamera.rotation = Quaternion.Euler(Vector3.SmoothDamp(transCamera.eulerAngles,
-					MathHelper.setX(transCamera.eulerAngles, 18), ref tem, timeMoveCamera));
+					MathHelper.setX(transCamera.eulerAngles, 18), ref rotationVelocity, timeMoveCamera));
 			}
 			else
 			{
 				if (Ball.instance.isShooting)
 				{
 					transCamera.rotation = Quaternion.Euler(Vector3.SmoothDamp(transCamera.eulerAngles,
-						MathHelper.setX(transCamera.eulerAngles, 16), ref tem, timeMoveCamera));
+						MathHelper.setX(transCamera.eulerAngles, 16), ref rotationVelocity, timeMoveCamera));
 				}
 			}
 		}
@@ -164,12 +164,12 @@ public class CameraController : Instance<CameraController>
 			if (Ball.instance.getPosition().x > -6f)
 			{
 				transCamera.rotation = Quaternion.Euler(Vector3.SmoothDamp(transCamera.eulerAngles,
-					MathHelper.setX(transCamera.eulerAngles, 20), ref tem, timeMoveCamera));
+					MathHelper.setX(transCamera.eulerAngles, 20), ref rotationVelocity, timeMoveCamera));
 			}
 			else
 			{
 				transCamera.rotation = Quaternion.Euler(Vector3.SmoothDamp(transCamera.eulerAngles,
-					MathHelper.setX(transCamera.eulerAngles, 24), ref tem, timeMoveCamera));
+					MathHelper.setX(transCamera.eulerAngles, 24), ref rotationVelocity, timeMoveCamera));
 			}
 		}
 	}

@@ -150,7 +150,7 @@ public class Court : Instance<Court>
                 yield return new WaitForSeconds(Random.Range(0f, 0.8f));
                 if (particalFlashLight[i] == null)
                 {
-                    particalFlashLight[i] = Instantiate(Resources.Load("Effect/partical_flashlight", typeof(GameObject)) as GameObject) as GameObject;
+                    particalFlashLight[i] = Instantiate(Resources.Load("Effect/partical_flashlight", typeof(GameObject))) as GameObject;
                 }
                 particalFlashLight[i].transform.position = getFlashLightPos();
             }
@@ -163,8 +163,7 @@ public class Court : Instance<Court>
     /// </summary>
     private Vector3 getFlashLightPos()
     {
-        int num = Random.Range(0, 12);
-        switch (num)
+        switch (Random.Range(0, 12))
         {
             case 0:
                 return new Vector3(13.56f, 2.6f, Random.Range(1.5f, 8.3f));
@@ -436,20 +435,20 @@ public class Court : Instance<Court>
         // World position is mapped to the 800x480 UI space centred on the origin. For example, on
         // a 1600-wide screen a ball at x=1200 px gives 1200/1600*800-400 = 200.
         labelShootPerecnt.transform.localPosition = new Vector3(Instance<CameraController>.instance.cameraMain.WorldToScreenPoint(Instance<Ball>.instance.getPosition()).x / Screen.width * 800 - 400, Instance<CameraController>.instance.cameraMain.WorldToScreenPoint(Instance<Ball>.instance.getPosition()).y / Screen.height * 480 - 240, 0);
-        TweenPosition tp_pos_pass = labelShootPerecnt.GetComponent<TweenPosition>(); tp_pos_pass.enabled = true;
-        tp_pos_pass.from = Instance<Court>.instance.labelShootPerecnt.transform.localPosition;
-        tp_pos_pass.to = MathHelper.setOffestY(Instance<Court>.instance.labelShootPerecnt.transform.localPosition, 15);
-        tp_pos_pass.duration = 1f;
-        tp_pos_pass.ResetToBeginning();
-        tp_pos_pass.PlayForward();
+        TweenPosition tp = labelShootPerecnt.GetComponent<TweenPosition>(); tp.enabled = true;
+        tp.from = Instance<Court>.instance.labelShootPerecnt.transform.localPosition;
+        tp.to = MathHelper.setOffestY(Instance<Court>.instance.labelShootPerecnt.transform.localPosition, 15);
+        tp.duration = 1f;
+        tp.ResetToBeginning();
+        tp.PlayForward();
 
-        TweenAlpha tp_alpha_pass = labelShootPerecnt.GetComponent<TweenAlpha>();tp_alpha_pass.delay = .7f;
-        tp_alpha_pass.enabled = true;
-        tp_alpha_pass.from = 1;
-        tp_alpha_pass.to = 0;
-        tp_alpha_pass.duration = .5f;
-        tp_alpha_pass.ResetToBeginning();
-        tp_alpha_pass.PlayForward();
+        TweenAlpha ta = labelShootPerecnt.GetComponent<TweenAlpha>();ta.delay = .7f;
+        ta.enabled = true;
+        ta.from = 1;
+        ta.to = 0;
+        ta.duration = .5f;
+        ta.ResetToBeginning();
+        ta.PlayForward();
     }
 
     public void OnFreeThrowEnd()
@@ -600,11 +599,11 @@ public class Court : Instance<Court>
     {
         if (MyScreen.phoneType == PhoneType.LOW)
         {
-            ojScene =Instantiate(Resources.Load("Scene/simpleScene", typeof(GameObject)) as GameObject) as GameObject; 
+            ojScene =Instantiate(Resources.Load("Scene/simpleScene", typeof(GameObject))) as GameObject; 
         }
         else
         {
-            ojScene = Instantiate(Resources.Load("Scene/normalScene", typeof(GameObject)) as GameObject) as GameObject; 
+            ojScene = Instantiate(Resources.Load("Scene/normalScene", typeof(GameObject))) as GameObject; 
         }
         ojScene.transform.parent = ojCommonScene.transform;
         // The scene is parented first so that static batching includes it.
@@ -806,21 +805,21 @@ public class Court : Instance<Court>
         {
             if (isUser)
             {
-                if (count_PauseData_User[0] == 0)
+                if (count_PauseData_User[(int)PauseDataType.SHOTS] == 0)
                 {
                     return "0%";
                 }
                 // Field goals are divided by slot 0. For example, 3 made of 7 gives (int)42.86 =
                 // "42%".
-                return (int)((float)count_PauseData_User[(int)pauseDataType] / count_PauseData_User[0] * 100) + "%";
+                return (int)((float)count_PauseData_User[(int)pauseDataType] / count_PauseData_User[(int)PauseDataType.SHOTS] * 100) + "%";
             }
             else
             {
-                if (count_PauseData_Com[0] == 0)
+                if (count_PauseData_Com[(int)PauseDataType.SHOTS] == 0)
                 {
                     return "0%";
                 }
-                return (int)((float)count_PauseData_Com[(int)pauseDataType] / count_PauseData_Com[0] * 100) + "%";
+                return (int)((float)count_PauseData_Com[(int)pauseDataType] / count_PauseData_Com[(int)PauseDataType.SHOTS] * 100) + "%";
             }
         }
         else if (pauseDataType == PauseDataType.PASSES)

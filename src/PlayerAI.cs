@@ -283,9 +283,9 @@ public class PlayerAIState_Defense_GrabRebound : State<PlayerAI>
             {
                 Instance<Court>.instance.OnGrabedRebound(owner.player);
                 if (owner.player.teamType == TeamType.USER)
-                    Instance<Court>.instance.count_PauseData_User[7]++;
+                    Instance<Court>.instance.count_PauseData_User[(int)PauseDataType.REBOUNDS]++;
                 else
-                    Instance<Court>.instance.count_PauseData_Com[7]++;
+                    Instance<Court>.instance.count_PauseData_Com[(int)PauseDataType.REBOUNDS]++;
             }
         }
         else if (Vector3.SqrMagnitude(pos - MathHelper.setY(Instance<Ball>.instance.getPosition(), 0)) < Vector3.SqrMagnitude(pos - owner.player.getPosition()))

@@ -102,10 +102,10 @@ public class PlayerStateBehavior_Block : AbstractPlayerStateBehavior
 			if (owner.teamType == TeamType.USER) {
 				
 				// Slot 6 of the pause statistics counts blocks.
-				Instance<Court>.instance.count_PauseData_User [6]++;
+				Instance<Court>.instance.count_PauseData_User [(int)PauseDataType.BLOCKS]++;
 			} else {
 
-				Instance<Court>.instance.count_PauseData_Com [6]++;
+				Instance<Court>.instance.count_PauseData_Com [(int)PauseDataType.BLOCKS]++;
 			}
 		}
 	}

@@ -23,9 +23,9 @@ public class PlayerStateBehavior_FreeThrow : AbstractPlayerStateBehavior
         base.enter(owner);
 
         if (owner.teamType == TeamType.USER)
-            Instance<Court>.instance.count_PauseData_User[0]++;
+            Instance<Court>.instance.count_PauseData_User[(int)PauseDataType.SHOTS]++;
         else
-            Instance<Court>.instance.count_PauseData_Com[0]++;
+            Instance<Court>.instance.count_PauseData_Com[(int)PauseDataType.SHOTS]++;
 
         owner.playAnimation(AnimationName.player_shoot_early, 1, .5f);
         owner.getBallInHand();

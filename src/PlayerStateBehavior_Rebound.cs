@@ -90,9 +90,9 @@ public class PlayerStateBehavior_Rebound : AbstractPlayerStateBehavior {
 
 			if(owner.teamType == TeamType.USER) {
 				// Slot 7 of the pause stats counts rebounds.
-				Instance<Court>.instance.count_PauseData_User [7] ++;
+				Instance<Court>.instance.count_PauseData_User [(int)PauseDataType.REBOUNDS] ++;
 			} else {
-				Instance<Court>.instance.count_PauseData_Com [7] ++;
+				Instance<Court>.instance.count_PauseData_Com [(int)PauseDataType.REBOUNDS] ++;
 			}
 
 			Instance<AudioController>.instance.play (AudioType.Sound_catch);

@@ -34,9 +34,9 @@ public class PlayerStateBehavior_Shoot : AbstractPlayerStateBehavior
 
 		if (owner.teamType == TeamType.USER) {
 			// Slot 0 of the pause statistics counts shot attempts for each side.
-			Instance<Court>.instance.count_PauseData_User [0]++;
+			Instance<Court>.instance.count_PauseData_User [(int)PauseDataType.SHOTS]++;
 		} else {
-			Instance<Court>.instance.count_PauseData_Com [0]++;
+			Instance<Court>.instance.count_PauseData_Com [(int)PauseDataType.SHOTS]++;
 		}
 
 		// Dunk and layup eligibility pick one of four branches; when neither applies, a jump shot
@@ -319,11 +319,11 @@ public class PlayerStateBehavior_Shoot : AbstractPlayerStateBehavior
 	private void playAnimation_Shoot (Player owner)
 	{
 
-		float _sqrt = Vector3.SqrMagnitude ((owner.getOffenseDirection () == OffenseDirection.LEFT ? Global.posBallIn_Left_Ground : Global.posBallIn_Right_Ground) - owner.getPosition ());
+		float sqrDistance = Vector3.SqrMagnitude ((owner.getOffenseDirection () == OffenseDirection.LEFT ? Global.posBallIn_Left_Ground : Global.posBallIn_Right_Ground) - owner.getPosition ());
 
 		// 1.21 is 1.1 squared: within 1.1 units of the basket a close shot is possible, and it is
 		// mirrored when the player is on the basket's side of x=0.
-		if (_sqrt <= 1.21f) {
+		if (sqrDistance <= 1.21f) {
 
 			if (MathHelper.isInPercent (owner.team.percent_shoot_close)) {
 

@@ -74,17 +74,16 @@ public class PlayerStateBehavior_Steal : AbstractPlayerStateBehavior {
 				p.AI.do_tumble();
 
 				// Slot 5 of the pause stats counts steals; Steal_Grab increments the same slot.
-				Instance<Court>.instance.count_PauseData_User[5] ++;
+				Instance<Court>.instance.count_PauseData_User[(int)PauseDataType.STEALS] ++;
 
 				if(Random.Range(0,2) == 0)
 				Instance<AudioController>.instance.play(AudioType.Sound_audience_man);
 				else Instance<AudioController>.instance.play(AudioType.Sound_audience_women);
 				
 			} else {
-				Player p = owner.getParaTeam().getPlayer_ControlBall();
-				p.do_tumble();
+				owner.getParaTeam().getPlayer_ControlBall().do_tumble();
 
-				Instance<Court>.instance.count_PauseData_Com[5] ++;
+				Instance<Court>.instance.count_PauseData_Com[(int)PauseDataType.STEALS] ++;
 			}
 
 		} else {

@@ -24,9 +24,9 @@ public class PlayerStateBehavior_Steal_Grab : AbstractPlayerStateBehavior {
 		owner.wait_frame = 18;
 
 		if(owner.teamType == TeamType.USER) {
-			Instance<Court>.instance.count_PauseData_User [5] ++;
+			Instance<Court>.instance.count_PauseData_User [(int)PauseDataType.STEALS] ++;
 		} else {
-			Instance<Court>.instance.count_PauseData_Com [5] ++;
+			Instance<Court>.instance.count_PauseData_Com [(int)PauseDataType.STEALS] ++;
 		}
 	}
 	
