@@ -360,8 +360,6 @@ public class MatchTest : Booted
 		Assert.Equal(percent + 6, ShotPercent(40));
 	}
 
-	#region Slips of the first commit (H2)
-
 	[Theory]
 	[InlineData(1000, 0)]
 	[InlineData(0, 1000)]
@@ -409,6 +407,4 @@ public class MatchTest : Booted
 		// 0.02 a step up to the small offset.
 		Assert.InRange(top, Global.HeightOffest_Small - 0.01f, Global.HeightOffest_Small + 0.02f);
 	}
-
-	#endregion
 }
